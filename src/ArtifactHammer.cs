@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Weapon type with no behaviour of its own.
+/// </summary>
+public class ArtifactHammer : Weapon {
+
+}

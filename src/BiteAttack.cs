@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker subclass of Attack.
+/// </summary>
+public class BiteAttack : Attack {
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holder for brewing effects.
+/// </summary>
+public class BrewingEffects
+{
+    
+}

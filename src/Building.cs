@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base type for placed structures.
+/// </summary>
+public class Building : Entity
+{
+}

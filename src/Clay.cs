@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Clay resource item created from its prefab through ClayForm.
+/// </summary>
+public class Clay : Item {
+
+    public static string prefabPath = "Prefabs/Items/Resources/Clay";
+
+    public class ClayForm : Form
+    {
+        public ClayForm()
+        {
+            formId = "clay";
+
+            type = EntityType.Resource;
+        }
+
+        public override GameObject castForm()
+        {
+            GameObject go = Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
+            // The form is set on a ClayDeposit component, so the prefab must carry one.
+            go.GetComponent<ClayDeposit>().linkedForm = this;
+            return go;
+        }
+    }
+
+    public override void linkForm()
+    {
+        linkedForm = new ClayForm();
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Plant whose form spawns the DottedAlgae prefab.
+/// </summary>
+public class DottedAlgae : Plant {
+
+    public static string prefabPath = "Prefabs/Plants/DottedAlgae";
+
+    public class DottedAlgaeForm : Form {
+        public DottedAlgaeForm() {
+            formId = "dottedAlgae";
+            type = EntityType.Plant;
+        }
+
+        public override GameObject castForm() {
+            GameObject form = Instantiate(Resources.Load<GameObject>(DottedAlgae.prefabPath));
+            linkedObject = form;
+            form.GetComponent<DottedAlgae>().linkedForm = this;
+            return form;
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holder for a state effect.
+/// </summary>
+public class Effect
+{
+    
+}

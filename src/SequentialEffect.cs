@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holder for an effect sequence.
+/// </summary>
+public class SequentialEffect
+{
+    
+}

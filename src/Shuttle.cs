@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// Crafting station offering the axe and pick recipes.
+/// </summary>
+public class Shuttle : CraftingStation
+{
+    private ShuttleCraftingUI shui;
+    private static string prefabPath = "Prefabs/Devices/CrashedShuttle";
+    private ShuttleInventory si;
+
+    public override void Start()
+    {
+        // Recipes must be added before base.Start, which selects the first one.
+        si = transform.Find("ShuttleInventory").GetComponent<ShuttleInventory>();
+        shui = GameObject.Find("ShuttleCraftingUI").GetComponent<ShuttleCraftingUI>();
+        recipes.Add(new WoodenAxeRecipe());
+        recipes.Add(new WoodenPickRecipe());
+        base.Start();
+    }
+    public override void displayCraftingUI()
+    {
+        // The UI is filled only when its object is active; otherwise it is torn down and unlinked.
+        if (shui.gameObject.activeSelf)
+        {
+            shui.shuttle = this;
+            shui.activateUI(this);
+            shui.generateInventory(si);
+        }
+        else
+        {
+            shui.deactivateUI(this);
+            shui.clearInventory();
+            shui.shuttle = null;
+        }
+    }
+
+    public override void produceTheItem()
+    {
+        // The recipe instantiates the result, which needs an Item component.
+        GameObject o = activeRecipe.getResultObject();
+        shui.resultSlot.putItem(o.GetComponent<Item>());
+    }
+
+    public override void linkForm()
+    {
+        this.linkedForm = new ShuttleForm();
+    }
+
+    public class ShuttleForm : Form
+    {
+        public ShuttleForm()
+        {
+            this.formId = "crashedShuttle";
+            this.type = EntityType.Device;
+        }
+
+        /// <summary>
+        /// The prefab must carry a Shuttle component.
+        /// </summary>
+        public override GameObject castForm()
+        {
+            GameObject o = GameObject.Instantiate(Resources.Load<GameObject>(prefabPath));
+            this.linkedObject = o;
+            o.GetComponent<Shuttle>().linkedForm = this;
+            return o;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Inventory type for the shuttle's storage.
+/// </summary>
+public class ShuttleInventory : Inventory
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base type for storage devices.
+/// </summary>
+public class Storage : Device
+{
+}

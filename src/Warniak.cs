@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps af at NotSet, so under the faction table it is neither hostile nor a target.
+/// </summary>
+public class Warniak : Monster {
+
+    private Animator a;
+    public Vector3 r;
+    public float dir = 1;
+
+    public static string prefabPath = "Prefabs/Monsters/Warniak";
+
+    public class WarniakForm : Form {
+        public WarniakForm() {
+            formId = "bigWarniak";
+            type = EntityType.Mob;
+        }
+
+        public override GameObject castForm() {
+            GameObject form = Instantiate(Resources.Load<GameObject>(Warniak.prefabPath));
+            linkedObject = form;
+            form.GetComponent<Warniak>().linkedForm = this;
+            return form;
+
+        }
+    }
+
+    public override void Start() {
+        base.Start();
+        a = transform.Find("Sprite").GetComponent<Animator>();
+        setAI(new BasicMonsterAI());
+        corpsePrefabPath = "Prefabs/Monsters/Corpses/WarniakCorpse";
+    }
+
+    public override void linkForm() {
+        linkedForm = new WarniakForm();
+    }
+
+    public override void FixedUpdate() {
+        base.FixedUpdate();
+    }
+}
