@@ -388,6 +388,36 @@ public class Artificer : Mob
         return actorItems;
     }
 
+    /// <summary>
+    /// True when he carries Paper to write on.
+    /// </summary>
+    public bool checkInventoryForWritingImplements()
+    {
+        foreach (Item i in getAllItems())
+        {
+            if (i is Paper)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// True when none of his items is a scroll of r, that is has r's researchName as itemType.
+    /// </summary>
+    public bool doesNotHaveResearchScroll(ResearchItem r)
+    {
+        foreach (Item i in getAllItems())
+        {
+            if (i.itemType == r.researchName)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
     private void addWornItems(List<Item> returnList)
     {
 
