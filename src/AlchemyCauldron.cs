@@ -37,9 +37,10 @@ public class AlchemyCauldron : Entity
     public override void Start()
     {
         base.Start();
-        // Both objects are found by name and must exist in the scene at start.
+        // The UI is found by name and must exist in the scene at start; the backpack is the
+        // Artificer's.
         aUI = GameObject.Find("AlchemyUI").GetComponent<AlchemyUI>();
-        ai = GameObject.Find("ArtificerInventory").GetComponent<ArtificerInventory>();
+        ai = MainLoop.a.getInventory();
     }
 
     public class AlchemyCauldronForm : Form

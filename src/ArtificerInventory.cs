@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -12,8 +13,8 @@ public class ArtificerInventory : Inventory
     public float canvasScaleFactor;
 
     /// <summary>
-    /// generateInventory needs canvasScaleFactor, so the canvas is read first; the grid starts
-    /// hidden.
+    /// generateInventory needs canvasScaleFactor, so the canvas is read first; the grid is hidden
+    /// once its slots are set up.
     /// </summary>
     public override void Start()
     {
@@ -23,6 +24,16 @@ public class ArtificerInventory : Inventory
         slotSprite = Resources.Load<Sprite>("Sprites/UI/Inventories/BackpackSlot");
         quickSlotSprite = Resources.Load<Sprite>("Sprites/UI/Inventories/QuickSlot");
         generateInventory(5, 5);
+        StartCoroutine(hideAfterSlotsStart());
+    }
+
+    /// <summary>
+    /// The slots set themselves up in their own Start, which waits while they are hidden, so the
+    /// grid is hidden a frame later.
+    /// </summary>
+    private IEnumerator hideAfterSlotsStart()
+    {
+        yield return null;
         DisplayInventory(false);
     }
 

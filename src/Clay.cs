@@ -20,8 +20,8 @@ public class Clay : Item {
         {
             GameObject go = Instantiate(Resources.Load<GameObject>(prefabPath));
             linkedObject = go;
-            // The form is set on a ClayDeposit component, so the prefab must carry one.
-            go.GetComponent<ClayDeposit>().linkedForm = this;
+            // The form is set on the prefab's Clay component.
+            go.GetComponent<Clay>().linkedForm = this;
             return go;
         }
     }

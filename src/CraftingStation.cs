@@ -76,7 +76,38 @@ public class CraftingStation : Device
     {
     }
 
+    /// <summary>
+    /// Takes the active recipe's counts, by form id, from the Artificer's items. A stack counts its
+    /// size; an item used up leaves its slot and inventory and is destroyed.
+    /// </summary>
     private void takeNecessaryMaterials()
     {
+        foreach (string itemID in activeRecipe.ingredientNeeded.Keys)
+        {
+            int toTake = activeRecipe.ingredientNeeded[itemID];
+            foreach (Item item in MainLoop.a.getAllItems())
+            {
+                if (toTake <= 0 || item.linkedForm.formId != itemID) continue;
+                int held = item.stackable ? item.stackSize : 1;
+                int taken = Math.Min(held, toTake);
+                toTake -= taken;
+                item.stackSize = held - taken;
+                foreach (ItemSlotUI slot in item.insideInventory.slotList)
+                {
+                    if (slot.i != item) continue;
+                    if (item.stackSize == 0)
+                    {
+                        slot.i = null;
+                        slot.clearItemSprite();
+                    }
+                    slot.updateStackSizeText();
+                }
+                if (item.stackSize == 0)
+                {
+                    item.insideInventory.allItems.Remove(item);
+                    Destroy(item.gameObject);
+                }
+            }
+        }
     }
 }

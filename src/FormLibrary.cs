@@ -44,5 +44,6 @@ public class FormLibrary {
     void addItemsToLibrary() {
         forms.Add(new Stone.StoneForm());
         forms.Add(new WailwoodWood.WailwoodWoodForm());
+        forms.Add(new WailwoodBranch.WailwoodBranchForm());
     }
 }

@@ -130,6 +130,8 @@ public class MainLoop : MonoBehaviour {
         } else
         {
             GameObject go = Instantiate(Resources.Load<GameObject>("Prefabs/Characters/Artificer"));
+            // The rest of the code finds him, and matches him, by this name.
+            go.name = "Artificer";
             a = go.GetComponent<Artificer>();
            
         }
@@ -159,8 +161,6 @@ public class MainLoop : MonoBehaviour {
     // Use this for initialization
     void Start () {
         Application.targetFrameRate = 60;
-        // Looks up the Artificer again by name; a spawned clone named "Artificer(Clone)" would not
-        // be found.
         a = GameObject.Find("Artificer").GetComponent<Artificer>();
         // The message bar is optional; without it msg stays null and showMessage calls will fail.
         if (GameObject.Find("MessageBar") != null)

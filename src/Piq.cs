@@ -36,7 +36,8 @@ public class Piq : PassiveMob {
             
         }
         // Once walked is set it stays in the drink branch even if the creature drifts away.
-        if ((walkTo.transform.position - transform.position).magnitude < 0.8f || walked) {
+        // Arrives where MoveTo stops, within 2 units.
+        if ((walkTo.transform.position - transform.position).magnitude <= 2 || walked) {
             if (!beginChange) {
                 walked = true;
                 transform.Find("Sprite").GetComponent<Animator>().SetFloat("WalkingSpeed", 0);
