@@ -119,4 +119,154 @@ public class JobTests
         Assert.Null(away.insideInventory);
         Play.NoExceptions();
     }
+
+    [Fact]
+    public void BackpackTogglesAndSlotsPickPutStackSwapAndDropOnTheGround()
+    {
+        Play.Load();
+        GameObject ui = Play.A.bpInv.ArtificerInventoryUI;
+        Assert.False(ui.activeSelf);
+        Play.Key(KeyCode.E);
+        Assert.True(ui.activeSelf);
+
+        pickUp<Item>(Stone.prefabPath);
+        Item axe = pickUp<Item>(StoneAxe.prefabPath);
+        ItemSlotUI first = slot("QuickSlot0"), empty = Play.A.bpInv.slotList[3];
+        Play.Click(first.gameObject);
+        Assert.Equal("basicStone", Play.A.draggedItem.itemType);
+        Input.mousePosition += new Vector3(100, 50, 0);
+        Play.Click(empty.gameObject);
+        Assert.Equal("basicStone", empty.i.itemType);
+        Assert.Null(Play.A.draggedItem);
+
+        Play.Click(slot("QuickSlot1").gameObject);
+        Play.Click(empty.gameObject);
+        Assert.Same(axe, empty.i);
+        Assert.Equal("basicStone", Play.A.draggedItem.itemType);
+        Assert.Equal(new Vector3(100, 50, 0), Play.Find("DraggedItem").transform.localPosition);
+
+        Item dragged = Play.A.draggedItem;
+        Play.Point(Play.Find("Ground"), new Vector3(3, 0, 3));
+        Play.Key(KeyCode.Mouse0);
+        Assert.Null(Play.A.draggedItem);
+        Assert.Null(dragged.insideInventory);
+        Assert.Null(dragged.transform.parent);
+        Assert.True(dragged.GetComponent<BoxCollider>().enabled);
+        Play.Frames(60);
+        Assert.True((Play.A.transform.position + new Vector3(0, 0, -1) - dragged.transform.position).magnitude < 0.05f);
+
+        Play.Key(KeyCode.E);
+        Assert.False(ui.activeSelf);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void NumberKeysAndTheWheelPickTheActiveSlotAndItem()
+    {
+        Play.Load();
+        pickUp<Item>(Stone.prefabPath);
+        Item axe = pickUp<Item>(StoneAxe.prefabPath);
+        Play.Key(KeyCode.Alpha2);
+        Assert.Same(slot("QuickSlot1"), QuickSlots.activeSlot);
+        Assert.Same(axe, Play.A.activeItem);
+        Assert.Equal(QuickSlots.activeSlot.transform.position, Play.Find("Test").transform.position);
+        Input.Scroll(-1);
+        Play.Frames(1);
+        Assert.Same(slot("QuickSlot0"), QuickSlots.activeSlot);
+        Assert.Equal("basicStone", Play.A.activeItem.itemType);
+        Play.Key(KeyCode.Alpha5);
+        Assert.Null(Play.A.activeItem);
+        Assert.Equal(slot("QuickSlot4").transform.position, Play.Find("Test").transform.position);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void HoldingTheRightButtonOnAPlantInReachResearchesItForBiologyPoints()
+    {
+        Play.Load();
+        Snakeweed weed = Play.Spawn<Snakeweed>(Snakeweed.prefabPath, 2, 0);
+        Play.Point(weed.gameObject);
+        Play.Frames(1);
+        Assert.True(MainLoop.mouseHoverOnResearch);
+        Assert.Same(MainLoop.researchCursor, Cursor.texture);
+        Play.Key(KeyCode.Mouse1, 70);
+        Assert.Contains("snakeweed", Play.A.researchedItems);
+        Assert.Equal(2, Play.A.researchPoints["Biology"]);
+        Assert.Contains("You've researched Snakeweed!", message());
+        Assert.Contains("Gained <color=#00FF00>2 Biology </color>research points!", message());
+
+        LivingBramble bramble = Play.Spawn<LivingBramble>(LivingBramble.prefabPath, -3, 0);
+        Play.Point(bramble.gameObject);
+        Play.Key(KeyCode.Mouse1, 70);
+        Assert.Equal(4, Play.A.researchPoints["Biology"]);
+        Assert.Contains("You've researched Living Bramble!", message());
+        Play.Point(null);
+        Play.Frames(1);
+        Assert.False(MainLoop.mouseHoverOnResearch);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void ResearchScreenShowsABookmarksIconsAndPansAndHoversThem()
+    {
+        Play.Load();
+        GameObject background = Play.Find("Background");
+        Play.Key(KeyCode.R);
+        Assert.True(background.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Play.Find("Survival").GetComponent<SpriteRenderer>().enabled);
+        Play.Click(Play.Find("Survival"));
+        Transform icons = Play.Find("ResearchIcons").transform;
+        Assert.Equal(4, icons.childCount);
+        GameObject heat = Play.Find("Heat Treatment");
+        Assert.Equal(new Vector3(200, 100, 0), heat.transform.localPosition);
+        Assert.Single(heat.transform.Cast<Transform>());
+
+        Play.Point(background);
+        Input.Press(KeyCode.Mouse0);
+        for (int i = 0; i < 5; i++)
+        {
+            Input.mousePosition += new Vector3(10, 0, 0);
+            Play.Frames(1);
+        }
+        Input.Release(KeyCode.Mouse0);
+        Play.Frames(1);
+        Assert.Equal(new Vector3(200 - 9, 100, 0), heat.transform.localPosition);
+
+        Play.Point(heat);
+        Play.Frames(1);
+        Assert.Equal("Siubalba", heat.transform.Find("Heat TreatmentToolTip").GetComponent<Text>().text);
+        Play.Key(KeyCode.R);
+        Assert.False(background.GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(0, icons.childCount);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void MessageBarAppendsLinesAndScrollsOneOutEveryLineTime()
+    {
+        Play.Load();
+        MainLoop.showMessage("one");
+        MainLoop.showMessage("two");
+        Assert.Equal("\none\ntwo", message());
+        Play.Frames(5 * 60 + 2);
+        Assert.Equal("one\ntwo", message());
+        Play.Frames(5 * 60 + 2);
+        Assert.Equal("two", message());
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void StatusBarRebuildsTheHealthCellsWhenHpChanges()
+    {
+        Play.Load();
+        Transform health = Play.Find("HealthBar").transform;
+        Assert.Equal(10, health.childCount);
+        Assert.Equal(10, Play.Find("SanityBar").transform.childCount);
+        float[] dmg = Damage.initDamageArray();
+        dmg[(int)Damage.DamageType.Blunt] = 2.5f;
+        Play.A.damageMob(dmg);
+        Play.Frames(1);
+        Assert.Equal(8, health.childCount);
+        Play.NoExceptions();
+    }
 }
