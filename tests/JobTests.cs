@@ -269,4 +269,228 @@ public class JobTests
         Assert.Equal(8, health.childCount);
         Play.NoExceptions();
     }
+
+    [Fact]
+    public void TheShuttleCraftsAnAxeFromABranchAndAStoneIntoItsResultSlot()
+    {
+        Play.Load();
+        Shuttle shuttle = Play.All<Shuttle>().Single();
+        Play.Place(shuttle.transform.position + new Vector3(-1, 0, -1));
+        pickUp<Item>(WailwoodBranch.prefabPath);
+        pickUp<Item>(Stone.prefabPath);
+        pickUp<Item>(Stone.prefabPath);
+        Play.Click(shuttle.gameObject);
+        Text title = Play.Find("CraftingTitle").GetComponent<Text>();
+        Assert.Equal("Improvised AxeYes", title.text);
+        Assert.True(Play.A.bpInv.ArtificerInventoryUI.activeSelf);
+        Play.Click(Play.Find("ArrowRight"));
+        Assert.Equal("Improvised PickNo", title.text);
+        Play.Click(Play.Find("ArrowLeft"));
+        Play.Click(Play.Find("CraftButton"));
+
+        ItemSlotUI result = slot("ResultSlot");
+        Assert.IsType<StoneAxe>(result.i);
+        Assert.Equal(new[] { "basicStone" }, Play.A.getAllItems().Select(i => i.itemType));
+        Assert.Equal(1, slot("QuickSlot1").i.stackSize);
+        Assert.Null(slot("QuickSlot0").i);
+        Play.Click(result.gameObject);
+        Assert.IsType<StoneAxe>(Play.A.draggedItem);
+        Play.Key(KeyCode.E);
+        Assert.False(Play.Find("CraftingTitle") != null);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheCauldronOpensConsumesADroppedItemAndFadesItsLiquid()
+    {
+        Play.Load();
+        AlchemyCauldron pot = Play.Spawn<AlchemyCauldron>(AlchemyCauldron.prefabPath, 2, 2);
+        Item stone = pickUp<Item>(Stone.prefabPath);
+        Play.Click(pot.gameObject);
+        GameObject cauldron = Play.Find("Cauldron");
+        Assert.True(cauldron.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Play.A.bpInv.ArtificerInventoryUI.activeSelf);
+        Play.Click(slot("QuickSlot0").gameObject);
+        Play.Click(cauldron);
+        Assert.True(stone == null);
+        Vector3 target = cauldron.GetComponent<AlchemyCauldronUI>().targetColor;
+        Assert.NotEqual(Vector3.one, target);
+        Play.Frames(200);
+        Color c = Play.Find("Liquid").GetComponent<SpriteRenderer>().color;
+        Assert.True((new Vector3(c.r, c.g, c.b) - target).magnitude < 0.01f);
+        Play.Key(KeyCode.E);
+        Assert.False(cauldron.GetComponent<BoxCollider>().enabled);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheAxeFellsATreeForWoodThePickaxeChipsARockAndTheHandSwings()
+    {
+        Play.Load();
+        TeslaTree tree = Play.All<TeslaTree>().First();
+        Play.Place(tree.transform.position + new Vector3(-2, 0, 0));
+        pickUp<Item>(StoneAxe.prefabPath);
+        int wood = Play.All<WailwoodWood>().Length;
+        Play.Click(tree.gameObject);
+        Animator hand = Play.Find("Hand").GetComponent<Animator>();
+        Transform held = Play.Find("ItemInHand").transform;
+        Vector3 rest = held.localPosition;
+        Play.Frames(2);
+        Assert.True(hand.GetCurrentAnimatorStateInfo(0).IsName("HandHitting"));
+        Assert.NotEqual(rest, held.localPosition);
+        Assert.NotEqual(0, tree.transform.rotation.eulerAngles.y);
+        for (int i = 0; i < 10; i++) Play.Click(tree.gameObject);
+        Play.Frames(60);
+        Assert.True(tree == null);
+        Assert.InRange(Play.All<WailwoodWood>().Length - wood, 3, 5);
+
+        Play.Key(KeyCode.Alpha2);
+        pickUp<Item>(StonePickaxe.prefabPath);
+        Vector3 p = Play.A.transform.position;
+        HarvastableRock rock = Play.Spawn<HarvastableRock>(Scene.graniteDepositPath, p.x + 3, p.z);
+        rock.quantity = 1;
+        int stones = Play.All<Stone>().Length;
+        for (int i = 0; i < 5; i++) Play.Click(rock.gameObject);
+        Assert.True(rock.transform.Find("FragmentSystem").GetComponent<ParticleSystem>().isPlaying);
+        Play.Frames(1);
+        Assert.Equal(stones + 1, Play.All<Stone>().Length);
+        for (int i = 0; i < 5; i++) Play.Click(rock.gameObject);
+        Assert.True(rock == null);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void ALeftClickRemovesAPlant()
+    {
+        Play.Load();
+        Plant plant = Play.All<DottedAlgae>().First();
+        Play.Click(plant.gameObject);
+        Assert.True(plant == null);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void MonstersSenseChaseAndStrikeAndAKilledOneLandsAsItsCorpse()
+    {
+        Play.Load();
+        SkullMonkey monkey = Play.Spawn<SkullMonkey>(SkullMonkey.prefabPath, 6, 0);
+        Warniak warniak = Play.Spawn<Warniak>(Warniak.prefabPath, -20, 20);
+        Centipede centipede = Play.Spawn<Centipede>("Prefabs/Monsters/Centipede", 0, -12);
+        Vector3 wanderFrom = warniak.transform.position;
+        Play.Frames(2);
+        Assert.Same(Play.A.gameObject, monkey.aggro);
+        Assert.Null(warniak.aggro);
+        Play.Frames(200);
+        Assert.True(Play.A.hp < 10);
+        Assert.True(Play.A.transform.Find("Sprite").GetComponent<Animator>().triggers.Contains("Damaged"));
+        Assert.NotEqual(wanderFrom, warniak.transform.position);
+        Assert.True(centipede.transform.position.z > -3);
+
+        Play.Place(new Vector3(-30, 0, -30));
+        monkey.transform.position = new Vector3(-28.5f, 0, -30);
+        Play.Spawn<HarvastableRock>(Scene.graniteDepositPath, -26, -30);
+        monkey.hp = 0.1f;
+        monkey.DamageResistances[(int)Damage.DamageType.Slash] = -5;
+        Play.Click(monkey.gameObject);
+        Play.Frames(60);
+        Assert.True(monkey == null);
+        Assert.Single(Play.All<OssimianBody>());
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheArtificerRespawnsAtTheFixedPointWithTenHp()
+    {
+        Play.Load();
+        Play.A.hp = 1;
+        Play.Spawn<LivingBramble>(LivingBramble.prefabPath, 0, 0);
+        Play.Frames(1);
+        Assert.Equal(10, Play.A.hp);
+        Assert.True((Play.A.transform.position - new Vector3(-37.19f, 0.3f, 0)).magnitude < 0.31f);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheBramblePiercesAndFoldsShutAndAShockFieldShocks()
+    {
+        Play.Load();
+        LivingBramble bramble = Play.Spawn<LivingBramble>(LivingBramble.prefabPath, 0, 0);
+        Play.Frames(1);
+        Assert.Equal(9, Play.A.hp);
+        Assert.True(bramble.closing);
+        Play.Frames(30);
+        Assert.All(bramble.transform.Cast<Transform>(), t => Assert.Equal(0, t.localRotation.eulerAngles.z, 2));
+
+        Play.Place(new Vector3(20, 0, 20));
+        Play.Spawn<TeslaTree>(TeslaTree.prefabPath, 21, 20);
+        Play.Frames(1);
+        Assert.Contains("Shocked", Play.A.transform.Find("Sprite").GetComponent<Animator>().triggers);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheActivePotionIsThrownAtBareGroundAndShattersOnLanding()
+    {
+        Play.Load();
+        ThrowablePotion potion = pickUp<ThrowablePotion>(Scene.throwablePotionPath);
+        Assert.Same(potion, Play.A.activeItem);
+        Play.Point(Play.Find("Ground"), new Vector3(6, 0, 6));
+        Play.Key(KeyCode.Mouse0);
+        Assert.True(potion.flying);
+        Assert.Null(slot("QuickSlot0").i);
+        Play.Frames(120);
+        Assert.False(potion.flying);
+        Transform particles = potion.transform.Find("PotionParticles");
+        Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(particles.GetComponent<BoxCollider>().enabled);
+        Assert.False(potion.transform.Find("Sprite").GetComponent<SpriteRenderer>().enabled);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TrailerPiecesPlayTheirScenes()
+    {
+        Play.Load();
+        GameObject sun = Play.Find("Sun");
+        float sunY = sun.transform.position.y;
+        Play.Click(Play.Find("Card1"));
+        Play.Click(Play.Find("Card2"));
+        Play.Frames(300);
+        Piq piq = Play.Find("Piq").GetComponent<Piq>();
+        Assert.True(piq.walked);
+        Assert.True(Play.Find("EmptyFlask").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(piq.transform.Find("MagicParticles").GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(piq.transform.Find("PiqAfterMutation").GetComponent<SpriteRenderer>().color.a > 0.9f);
+
+        ReverseScript one = Play.Find("Card1").GetComponent<ReverseScript>(), two = Play.Find("Card2").GetComponent<ReverseScript>();
+        bool match = one.transform.Find("CartTypeA").GetComponent<SpriteRenderer>().sprite == two.transform.Find("CartTypeA").GetComponent<SpriteRenderer>().sprite;
+        Assert.Equal(match, one.fade && two.fade);
+        Assert.Equal(match, !one.GetComponent<BoxCollider>().enabled);
+        if (!match) Assert.True(one.transform.eulerAngles.y < 2);
+
+        Assert.True(sun.transform.position.y > sunY + 3);
+        Assert.True(Play.Find("Directional").GetComponent<Light>().intensity > 1.2f);
+        GameObject explosion = Play.Find("ExplosionCamera");
+        Assert.Equal(new Vector3(-0.25f, 0.58f, -19.5f), explosion.transform.position);
+        Assert.Equal(93.4f, Play.Find("MainCamera").GetComponent<Camera>().fieldOfView);
+        Assert.Equal(50, explosion.GetComponent<Twirl>().material.floats["_Angle"]);
+        Assert.Equal(new Vector2(0.4f, 0.4f), explosion.GetComponent<Vortex>().material.vectors["_Radius"]);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void MainLoopHelpersPlaceTheirPrefabs()
+    {
+        Play.Load();
+        MainLoop main = Play.Find("MainLoop").GetComponent<MainLoop>();
+        int weeds = Play.All<Snakeweed>().Length;
+        main.testWorldGeneration();
+        Assert.Equal(120, Play.All<TeslaTree>().Count(t => t.linkedForm == null));
+        Assert.Equal(weeds + 120, Play.All<Snakeweed>().Length);
+        Assert.Equal(120, Play.All<Bubblemuffin>().Count(b => b.linkedForm == null));
+        main.generateBatchTestOfObjects();
+        Assert.Equal(6400, Play.All<Snakeweed>().Count(w => w.transform.position.y == -0.09f));
+        Play.Frames(1);
+        Play.NoExceptions();
+    }
 }
