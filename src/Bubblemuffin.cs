@@ -21,4 +21,8 @@ public class Bubblemuffin : Plant {
 
         }
     }
+
+    public override void linkForm() {
+        linkedForm = new BubblemuffinForm();
+    }
 }

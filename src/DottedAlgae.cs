@@ -21,4 +21,8 @@ public class DottedAlgae : Plant {
 
         }
     }
+
+    public override void linkForm() {
+        linkedForm = new DottedAlgaeForm();
+    }
 }

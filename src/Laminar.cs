@@ -21,4 +21,8 @@ public class Laminar : Plant {
 
         }
     }
+
+    public override void linkForm() {
+        linkedForm = new LaminarForm();
+    }
 }
