@@ -182,6 +182,8 @@ namespace UnityEngine
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
 
+        public override string ToString() { return "Center: " + center + ", Extents: " + extents; }
+
         public void SetMinMax(Vector3 min, Vector3 max)
         {
             size = max - min;
