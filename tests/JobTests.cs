@@ -9,21 +9,6 @@ using Xunit;
 /// </summary>
 public class JobTests
 {
-    static ItemSlotUI slot(string name) { return Play.Find(name).GetComponent<ItemSlotUI>(); }
-
-    static string message() { return Play.Find("PrimaryText").GetComponent<Text>().text; }
-
-    /// <summary>
-    /// Spawns an item beside the Artificer and clicks it, so that he picks it up.
-    /// </summary>
-    static T pickUp<T>(string path) where T : Item
-    {
-        Vector3 p = Play.A.transform.position;
-        T item = Play.Spawn<T>(path, p.x + 0.5f, p.z);
-        Play.Click(item.gameObject);
-        return item;
-    }
-
     [Fact]
     public void NewGameSetsGlobalsSpawnsTheArtificerAndCastsTheAreasAroundHim()
     {
@@ -95,13 +80,13 @@ public class JobTests
     public void ClickedItemsGoToTheQuickSlotsThenTheBackpackAndStack()
     {
         Play.Load();
-        pickUp<Item>(Stone.prefabPath);
-        pickUp<Item>(Stone.prefabPath);
-        Assert.Equal(2, slot("QuickSlot0").i.stackSize);
+        Play.PickUp<Item>(Stone.prefabPath);
+        Play.PickUp<Item>(Stone.prefabPath);
+        Assert.Equal(2, Play.Slot("QuickSlot0").i.stackSize);
         Assert.Single(Play.A.qsInv.allItems);
 
-        for (int i = 0; i < 10; i++) pickUp<Item>(StoneAxe.prefabPath);
-        Assert.Equal("stoneaxe", slot("QuickSlot9").i.itemType);
+        for (int i = 0; i < 10; i++) Play.PickUp<Item>(StoneAxe.prefabPath);
+        Assert.Equal("stoneaxe", Play.Slot("QuickSlot9").i.itemType);
         Item last = Play.A.bpInv.slotList[0].i;
         Assert.Equal("stoneaxe", last.itemType);
         Assert.Contains(last, Play.A.bpInv.allItems);
@@ -129,9 +114,9 @@ public class JobTests
         Play.Key(KeyCode.E);
         Assert.True(ui.activeSelf);
 
-        pickUp<Item>(Stone.prefabPath);
-        Item axe = pickUp<Item>(StoneAxe.prefabPath);
-        ItemSlotUI first = slot("QuickSlot0"), empty = Play.A.bpInv.slotList[3];
+        Play.PickUp<Item>(Stone.prefabPath);
+        Item axe = Play.PickUp<Item>(StoneAxe.prefabPath);
+        ItemSlotUI first = Play.Slot("QuickSlot0"), empty = Play.A.bpInv.slotList[3];
         Play.Click(first.gameObject);
         Assert.Equal("basicStone", Play.A.draggedItem.itemType);
         Input.mousePosition += new Vector3(100, 50, 0);
@@ -139,7 +124,7 @@ public class JobTests
         Assert.Equal("basicStone", empty.i.itemType);
         Assert.Null(Play.A.draggedItem);
 
-        Play.Click(slot("QuickSlot1").gameObject);
+        Play.Click(Play.Slot("QuickSlot1").gameObject);
         Play.Click(empty.gameObject);
         Assert.Same(axe, empty.i);
         Assert.Equal("basicStone", Play.A.draggedItem.itemType);
@@ -164,19 +149,19 @@ public class JobTests
     public void NumberKeysAndTheWheelPickTheActiveSlotAndItem()
     {
         Play.Load();
-        pickUp<Item>(Stone.prefabPath);
-        Item axe = pickUp<Item>(StoneAxe.prefabPath);
+        Play.PickUp<Item>(Stone.prefabPath);
+        Item axe = Play.PickUp<Item>(StoneAxe.prefabPath);
         Play.Key(KeyCode.Alpha2);
-        Assert.Same(slot("QuickSlot1"), QuickSlots.activeSlot);
+        Assert.Same(Play.Slot("QuickSlot1"), QuickSlots.activeSlot);
         Assert.Same(axe, Play.A.activeItem);
         Assert.Equal(QuickSlots.activeSlot.transform.position, Play.Find("Test").transform.position);
         Input.Scroll(-1);
         Play.Frames(1);
-        Assert.Same(slot("QuickSlot0"), QuickSlots.activeSlot);
+        Assert.Same(Play.Slot("QuickSlot0"), QuickSlots.activeSlot);
         Assert.Equal("basicStone", Play.A.activeItem.itemType);
         Play.Key(KeyCode.Alpha5);
         Assert.Null(Play.A.activeItem);
-        Assert.Equal(slot("QuickSlot4").transform.position, Play.Find("Test").transform.position);
+        Assert.Equal(Play.Slot("QuickSlot4").transform.position, Play.Find("Test").transform.position);
         Play.NoExceptions();
     }
 
@@ -192,14 +177,14 @@ public class JobTests
         Play.Key(KeyCode.Mouse1, 70);
         Assert.Contains("snakeweed", Play.A.researchedItems);
         Assert.Equal(2, Play.A.researchPoints["Biology"]);
-        Assert.Contains("You've researched Snakeweed!", message());
-        Assert.Contains("Gained <color=#00FF00>2 Biology </color>research points!", message());
+        Assert.Contains("You've researched Snakeweed!", Play.Message());
+        Assert.Contains("Gained <color=#00FF00>2 Biology </color>research points!", Play.Message());
 
         LivingBramble bramble = Play.Spawn<LivingBramble>(LivingBramble.prefabPath, -3, 0);
         Play.Point(bramble.gameObject);
         Play.Key(KeyCode.Mouse1, 70);
         Assert.Equal(4, Play.A.researchPoints["Biology"]);
-        Assert.Contains("You've researched Living Bramble!", message());
+        Assert.Contains("You've researched Living Bramble!", Play.Message());
         Play.Point(null);
         Play.Frames(1);
         Assert.False(MainLoop.mouseHoverOnResearch);
@@ -247,11 +232,11 @@ public class JobTests
         Play.Load();
         MainLoop.showMessage("one");
         MainLoop.showMessage("two");
-        Assert.Equal("\none\ntwo", message());
+        Assert.Equal("\none\ntwo", Play.Message());
         Play.Frames(5 * 60 + 2);
-        Assert.Equal("one\ntwo", message());
+        Assert.Equal("one\ntwo", Play.Message());
         Play.Frames(5 * 60 + 2);
-        Assert.Equal("two", message());
+        Assert.Equal("two", Play.Message());
         Play.NoExceptions();
     }
 
@@ -276,9 +261,9 @@ public class JobTests
         Play.Load();
         Shuttle shuttle = Play.All<Shuttle>().Single();
         Play.Place(shuttle.transform.position + new Vector3(-1, 0, -1));
-        pickUp<Item>(WailwoodBranch.prefabPath);
-        pickUp<Item>(Stone.prefabPath);
-        pickUp<Item>(Stone.prefabPath);
+        Play.PickUp<Item>(WailwoodBranch.prefabPath);
+        Play.PickUp<Item>(Stone.prefabPath);
+        Play.PickUp<Item>(Stone.prefabPath);
         Play.Click(shuttle.gameObject);
         Text title = Play.Find("CraftingTitle").GetComponent<Text>();
         Assert.Equal("Improvised AxeYes", title.text);
@@ -288,11 +273,11 @@ public class JobTests
         Play.Click(Play.Find("ArrowLeft"));
         Play.Click(Play.Find("CraftButton"));
 
-        ItemSlotUI result = slot("ResultSlot");
+        ItemSlotUI result = Play.Slot("ResultSlot");
         Assert.IsType<StoneAxe>(result.i);
         Assert.Equal(new[] { "basicStone" }, Play.A.getAllItems().Select(i => i.itemType));
-        Assert.Equal(1, slot("QuickSlot1").i.stackSize);
-        Assert.Null(slot("QuickSlot0").i);
+        Assert.Equal(1, Play.Slot("QuickSlot1").i.stackSize);
+        Assert.Null(Play.Slot("QuickSlot0").i);
         Play.Click(result.gameObject);
         Assert.IsType<StoneAxe>(Play.A.draggedItem);
         Play.Key(KeyCode.E);
@@ -305,12 +290,12 @@ public class JobTests
     {
         Play.Load();
         AlchemyCauldron pot = Play.Spawn<AlchemyCauldron>(AlchemyCauldron.prefabPath, 2, 2);
-        Item stone = pickUp<Item>(Stone.prefabPath);
+        Item stone = Play.PickUp<Item>(Stone.prefabPath);
         Play.Click(pot.gameObject);
         GameObject cauldron = Play.Find("Cauldron");
         Assert.True(cauldron.GetComponent<SpriteRenderer>().enabled);
         Assert.True(Play.A.bpInv.ArtificerInventoryUI.activeSelf);
-        Play.Click(slot("QuickSlot0").gameObject);
+        Play.Click(Play.Slot("QuickSlot0").gameObject);
         Play.Click(cauldron);
         Assert.True(stone == null);
         Vector3 target = cauldron.GetComponent<AlchemyCauldronUI>().targetColor;
@@ -329,7 +314,7 @@ public class JobTests
         Play.Load();
         TeslaTree tree = Play.All<TeslaTree>().First();
         Play.Place(tree.transform.position + new Vector3(-2, 0, 0));
-        pickUp<Item>(StoneAxe.prefabPath);
+        Play.PickUp<Item>(StoneAxe.prefabPath);
         int wood = Play.All<WailwoodWood>().Length;
         Play.Click(tree.gameObject);
         Animator hand = Play.Find("Hand").GetComponent<Animator>();
@@ -345,7 +330,7 @@ public class JobTests
         Assert.InRange(Play.All<WailwoodWood>().Length - wood, 3, 5);
 
         Play.Key(KeyCode.Alpha2);
-        pickUp<Item>(StonePickaxe.prefabPath);
+        Play.PickUp<Item>(StonePickaxe.prefabPath);
         Vector3 p = Play.A.transform.position;
         HarvastableRock rock = Play.Spawn<HarvastableRock>(Scene.graniteDepositPath, p.x + 3, p.z);
         rock.quantity = 1;
@@ -432,12 +417,12 @@ public class JobTests
     public void TheActivePotionIsThrownAtBareGroundAndShattersOnLanding()
     {
         Play.Load();
-        ThrowablePotion potion = pickUp<ThrowablePotion>(Scene.throwablePotionPath);
+        ThrowablePotion potion = Play.PickUp<ThrowablePotion>(Scene.throwablePotionPath);
         Assert.Same(potion, Play.A.activeItem);
         Play.Point(Play.Find("Ground"), new Vector3(6, 0, 6));
         Play.Key(KeyCode.Mouse0);
         Assert.True(potion.flying);
-        Assert.Null(slot("QuickSlot0").i);
+        Assert.Null(Play.Slot("QuickSlot0").i);
         Play.Frames(120);
         Assert.False(potion.flying);
         Transform particles = potion.transform.Find("PotionParticles");

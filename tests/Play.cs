@@ -60,5 +60,21 @@ public static class Play
         Engine.Step();
     }
 
+    public static ItemSlotUI Slot(string name) { return Find(name).GetComponent<ItemSlotUI>(); }
+
+    public static string Message() { return Find("PrimaryText").GetComponent<UnityEngine.UI.Text>().text; }
+
+    /// <summary>
+    /// Spawns an item of the given stack beside the Artificer and clicks it, so he picks it up.
+    /// </summary>
+    public static T PickUp<T>(string path, int stack = 1) where T : Item
+    {
+        Vector3 p = A.transform.position;
+        T item = Spawn<T>(path, p.x + 0.5f, p.z);
+        item.stackSize = stack;
+        Click(item.gameObject);
+        return item;
+    }
+
     public static void NoExceptions() { Assert.Empty(Engine.exceptions); }
 }
