@@ -367,7 +367,7 @@ public class JobTests
         Assert.Null(warniak.aggro);
         Play.Frames(200);
         Assert.True(Play.A.hp < 10);
-        Assert.True(Play.A.transform.Find("Sprite").GetComponent<Animator>().triggers.Contains("Damaged"));
+        Assert.Contains("Damaged", Play.A.transform.Find("Sprite").GetComponent<Animator>().triggers);
         Assert.NotEqual(wanderFrom, warniak.transform.position);
         Assert.True(centipede.transform.position.z > -3);
 

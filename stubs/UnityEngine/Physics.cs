@@ -6,18 +6,19 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     [Flags]
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
+    public enum RigidbodyConstraints { None = 0, FreezeRotationX = 16, FreezeRotationZ = 64 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool useGravity = true;
-        public bool isKinematic;
-        public float mass = 1;
         public RigidbodyConstraints constraints;
 
-        public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+        /// <summary>
+        /// A force on a body of mass 1, over one fixed step.
+        /// </summary>
+        public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
     public class Collider : Behaviour
@@ -98,7 +99,7 @@ namespace UnityEngine
             foreach (Component c in Engine.components)
             {
                 if (c is Collider col && live(col)) all.Add(col);
-                if (c is Rigidbody rb && !rb.destroyed && !rb.isKinematic && rb.gameObject.activeInHierarchy) bodies.Add(rb);
+                if (c is Rigidbody rb && !rb.destroyed && rb.gameObject.activeInHierarchy) bodies.Add(rb);
             }
             Rigidbody[] owner = all.ConvertAll(c => c.attachedRigidbody).ToArray();
             List<Bounds> boxes = all.ConvertAll(c => c.worldBounds(Vector3.zero));

@@ -92,7 +92,6 @@ namespace UnityEngine
         }
 
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
 
         /// <summary>
         /// A direct child by name, inactive ones too.
