@@ -63,6 +63,8 @@ public class Area {
     {
         foreach(Form entity in allForms)
         {
+            // A form that moved in from another area keeps its offset from this one.
+            entity.a = this;
             entity.deactivateObject();
         }
 

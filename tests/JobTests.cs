@@ -38,6 +38,13 @@ public class JobTests
         stone.transform.position = new Vector3(55, 0, 0);
         Play.Frames(2);
         Assert.Contains(stone.linkedForm, MainLoop.m.areas["1,0"].allForms);
+        Form moved = MainLoop.m.areas["1,0"].allForms.First(f => f is Stone.StoneForm);
+        moved.linkedObject.transform.position = new Vector3(-55, 0, 5);
+        Play.Frames(1);
+        Assert.Contains(moved, MainLoop.m.areas["-1,0"].allForms);
+        Play.Place(new Vector3(100, 0, 0));
+        Play.Place(Vector3.zero);
+        Assert.True((moved.linkedObject.transform.position - new Vector3(-55, 0, 5)).magnitude < 0.01f);
 
         Play.A.transform.position = new Vector3(48, 0, 0);
         Play.Key(KeyCode.D, 30);
