@@ -103,6 +103,14 @@ public class Artificer : Mob
         return false;
     }
 
+    /// <summary>
+    /// His form goes with him from area to area, like every entity's.
+    /// </summary>
+    public override void linkForm()
+    {
+        linkedForm = new ArtificerForm();
+    }
+
     public override float calculateSpeed()
     {
         return 0.1f;

@@ -24,6 +24,7 @@ public class JobTests
         Form[] cast = MainLoop.m.areas.Values.SelectMany(a => a.allForms).ToArray();
         Assert.True(cast.Length > 20);
         Assert.All(cast, f => Assert.True(f.linkedObject != null));
+        Assert.Contains(cast, f => f is WailwoodBranch.WailwoodBranchForm);
         Play.NoExceptions();
     }
 
@@ -34,18 +35,6 @@ public class JobTests
         Area west = MainLoop.m.areas["-1,0"];
         Form far = west.allForms[0];
         Vector3 kept = new Vector3(far.x, far.y, far.z);
-        Item stone = Play.Spawn<Item>(Stone.prefabPath, 45, 0);
-        stone.transform.position = new Vector3(55, 0, 0);
-        Play.Frames(2);
-        Assert.Contains(stone.linkedForm, MainLoop.m.areas["1,0"].allForms);
-        Form moved = MainLoop.m.areas["1,0"].allForms.First(f => f is Stone.StoneForm);
-        moved.linkedObject.transform.position = new Vector3(-55, 0, 5);
-        Play.Frames(1);
-        Assert.Contains(moved, MainLoop.m.areas["-1,0"].allForms);
-        Play.Place(new Vector3(100, 0, 0));
-        Play.Place(Vector3.zero);
-        Assert.True((moved.linkedObject.transform.position - new Vector3(-55, 0, 5)).magnitude < 0.01f);
-
         Play.A.transform.position = new Vector3(48, 0, 0);
         Play.Key(KeyCode.D, 30);
         Assert.Equal(12, MainLoop.m.areas.Count);
@@ -54,6 +43,21 @@ public class JobTests
         Assert.True(far.linkedObject == null);
         Assert.True((kept - new Vector3(far.x, far.y, far.z)).magnitude < 0.01f);
         Assert.Null(Play.Find("Area-10"));
+
+        Clay clay = Play.Spawn<Clay>(Clay.prefabPath, 45, 0);
+        clay.transform.position = new Vector3(55, 0, 0);
+        Play.Frames(2);
+        Form clayForm = clay.linkedForm;
+        Assert.Contains(clayForm, MainLoop.m.areas["1,0"].allForms);
+        Form moved = MainLoop.m.areas["2,0"].allForms.First(f => f is Stone.StoneForm);
+        moved.linkedObject.transform.position = new Vector3(5, 0, 5);
+        Play.Frames(1);
+        Assert.Contains(moved, MainLoop.m.areas["0,0"].allForms);
+        Play.Place(new Vector3(200, 0, 0));
+        Play.Place(new Vector3(-100, 0, 0));
+        Assert.True((moved.linkedObject.transform.position - new Vector3(5, 0, 5)).magnitude < 0.01f);
+        Play.Place(Vector3.zero);
+        Assert.Same(clayForm, clayForm.linkedObject.GetComponent<Clay>().linkedForm);
         Play.NoExceptions();
     }
 
@@ -394,11 +398,15 @@ public class JobTests
     public void TheArtificerRespawnsAtTheFixedPointWithTenHp()
     {
         Play.Load();
+        Play.Place(new Vector3(140, 0, 0));
+        Play.Place(new Vector3(240, 0, 0));
         Play.A.hp = 1;
-        Play.Spawn<LivingBramble>(LivingBramble.prefabPath, 0, 0);
+        Play.Spawn<LivingBramble>(LivingBramble.prefabPath, 240, 0);
         Play.Frames(1);
         Assert.Equal(10, Play.A.hp);
         Assert.True((Play.A.transform.position - new Vector3(-37.19f, 0.3f, 0)).magnitude < 0.31f);
+        Assert.True(MainLoop.m.areas["-1,0"].active);
+        Assert.False(MainLoop.m.areas["2,0"].active);
         Play.NoExceptions();
     }
 
