@@ -300,10 +300,7 @@ namespace UnityEngine
 
         static GameObject copyObject(GameObject source, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> copies)
         {
-            int saved = buildingAssets;
-            buildingAssets = 0;
             GameObject copy = new GameObject(source.name);
-            buildingAssets = saved;
             copy.layer = source.layer;
             copy.tag = source.tag;
             copy.active = source.activeSelf;
