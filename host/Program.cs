@@ -14,7 +14,7 @@ public static class Program
     public static void Main()
     {
         Scene.Load();
-        Console.WriteLine("Scene loaded. Commands: step N, key K N, point NAME [X Z], click B N, drag DX DY N, scroll V, spawn PATH X Z, show NAME, list TEXT");
+        Console.WriteLine("Scene loaded. Commands: step N, key K[+K] N, point NAME [X Z], click B N, drag DX DY N, scroll V, spawn PATH X Z, send NAME METHOD, show NAME, list TEXT");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -42,10 +42,10 @@ public static class Program
                 Engine.Step(count(w, 1));
                 break;
             case "key":
-                hold((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), count(w, 2));
+                hold(w[1].Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k, true)).ToArray(), count(w, 2));
                 break;
             case "click":
-                hold(KeyCode.Mouse0 + int.Parse(w[1]), count(w, 2));
+                hold(new[] { KeyCode.Mouse0 + int.Parse(w[1]) }, count(w, 2));
                 break;
             case "scroll":
                 Input.Scroll(number(w[1]));
@@ -60,6 +60,7 @@ public static class Program
                     Engine.Step();
                 }
                 Input.Release(KeyCode.Mouse0);
+                Engine.Step();
                 break;
             case "point":
                 point(w);
@@ -69,6 +70,11 @@ public static class Program
                 g.transform.position = new Vector3(number(w[2]), 0, number(w[3]));
                 Console.WriteLine("spawned " + g.name + " at " + g.transform.position);
                 return;
+            case "send":
+                GameObject target = nearest(w[1]);
+                if (target == null) Console.WriteLine("no active object named " + w[1]);
+                else target.SendMessage(w[2]);
+                break;
             case "show":
                 show(string.Join(" ", w.Skip(1)));
                 return;
@@ -85,11 +91,24 @@ public static class Program
         Console.WriteLine("frame " + Time.frameCount);
     }
 
-    static void hold(KeyCode k, int frames)
+    static void hold(KeyCode[] keys, int frames)
     {
-        Input.Press(k);
+        foreach (KeyCode k in keys) Input.Press(k);
         Engine.Step(frames);
-        Input.Release(k);
+        foreach (KeyCode k in keys) Input.Release(k);
+        Engine.Step();
+    }
+
+    /// <summary>
+    /// Of the active objects with this name, the one nearest the Artificer whose collider is
+    /// enabled, else the nearest: what a player sees around him.
+    /// </summary>
+    static GameObject nearest(string name)
+    {
+        Vector3 p = MainLoop.a == null ? Vector3.zero : MainLoop.a.transform.position;
+        return Engine.Objects().Where(o => o.name == name)
+            .OrderBy(o => o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled ? 0 : 1)
+            .ThenBy(o => (o.transform.position - p).sqrMagnitude).FirstOrDefault();
     }
 
     static void point(string[] w)
@@ -97,7 +116,7 @@ public static class Program
         bool at = w.Length > 3 && float.TryParse(w[w.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
             && float.TryParse(w[w.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out float z);
         string name = string.Join(" ", w.Skip(1).Take(w.Length - (at ? 3 : 1)));
-        GameObject g = GameObject.Find(name);
+        GameObject g = nearest(name);
         if (g == null)
         {
             Console.WriteLine("no active object named " + name);
@@ -109,7 +128,7 @@ public static class Program
 
     static void show(string name)
     {
-        GameObject g = GameObject.Find(name);
+        GameObject g = nearest(name);
         if (g == null)
         {
             Console.WriteLine("no active object named " + name);

@@ -120,6 +120,8 @@ namespace UnityEngine
 
         public Component[] GetComponents() { return components.FindAll(c => !c.destroyed).ToArray(); }
 
+        public void SendMessage(string methodName) { Engine.sendToObject(this, methodName); }
+
         /// <summary>
         /// The first active object in the scene with this name.
         /// </summary>
