@@ -8,10 +8,6 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public static class Scene
 {
-    /// <summary>
-    /// Path of the throwable potion, which no script loads by path.
-    /// </summary>
-    public const string throwablePotionPath = "Prefabs/Items/ThrowablePotion";
     public const string graniteDepositPath = "Prefabs/Rocks/GraniteDeposit";
     public const string crystalDepositPath = "Prefabs/Rocks/CrystalDeposit";
 
@@ -81,7 +77,7 @@ public static class Scene
     {
         T i = entity<T>(path);
         i.gameObject.AddComponent<Rigidbody>();
-        i.itemType = form == null ? path.Substring(path.LastIndexOf('/') + 1) : form.formId;
+        i.itemType = form.formId;
         i.smallItemSprite = i.transform.Find("Sprite").GetComponent<SpriteRenderer>().sprite;
         return i;
     }
@@ -171,15 +167,15 @@ public static class Scene
         item<WailwoodWood>(WailwoodWood.prefabPath, new WailwoodWood.WailwoodWoodForm());
         item<WailwoodBranch>(WailwoodBranch.prefabPath, new WailwoodBranch.WailwoodBranchForm());
         item<Clay>(Clay.prefabPath, new Clay.ClayForm());
-        item<Crystal>(Crystal.prefabPath, null);
+        item<Crystal>(Crystal.prefabPath, new Crystal.CrystalForm());
         item<Paper>("Prefabs/Items/Resources/Paper", new Paper.PaperForm());
         item<Brick>("Prefabs/Items/Resources/Brick", new Brick.BrickForm());
         item<Cane>("Prefabs/Items/Resources/CaneItem", new Cane.CaneForm());
         item<StonePickaxe>(StonePickaxe.prefabPath, new StonePickaxe.StonePickaxeForm());
         item<StoneAxe>(StoneAxe.prefabPath, new StoneAxe.StoneAxeForm());
-        Engine.Prefab(throwablePotionPath, () =>
+        Engine.Prefab(ThrowablePotion.prefabPath, () =>
         {
-            GameObject g = item<ThrowablePotion>(throwablePotionPath, null).gameObject;
+            GameObject g = item<ThrowablePotion>(ThrowablePotion.prefabPath, new ThrowablePotion.ThrowablePotionForm()).gameObject;
             box(particles("PotionParticles", g), Vector3.zero, new Vector3(3, 1, 3), true).enabled = false;
             return g;
         });

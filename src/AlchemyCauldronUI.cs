@@ -13,6 +13,7 @@ public class AlchemyCauldronUI : MonoBehaviour {
             Debug.Log("aa");
             ie.stopDragging();
             // ie.draggedItem is still set at this point, because stopDragging does not clear it.
+            ie.draggedItem.insideInventory.allItems.Remove(ie.draggedItem);
             Destroy(ie.draggedItem.gameObject);
             targetColor = new Vector3(Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f));
         }

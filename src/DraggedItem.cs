@@ -25,14 +25,15 @@ public class DraggedItem : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Every inventory and slot link is cut before the item is re-enabled in the world. The item
+    /// Every inventory and slot link is cut before the item is re-enabled in the world; the slot is
+    /// emptied only while it still holds this item. The item
     /// lands 2 units up and 1 unit toward the camera from the player.
     /// </summary>
     void dropDraggedItem() {
         Item i = MainLoop.a.draggedItem;
         ie.stopDragging();
         i.insideInventory.allItems.Remove(i);
-        i.inSlot.i = null;
+        if (i.inSlot.i == i) i.inSlot.i = null;
         i.inSlot = null;
         i.slotName = string.Empty;
 

@@ -67,10 +67,10 @@ public class ItemSlotUI : MonoBehaviour {
         {
             if(MainLoop.a.draggedItem == null)
             {
-                // The inventory is told before the split, while this slot still holds the whole
-                // stack.
-                inv.changeInventoryStateOnHalfStackRemove(this, this.i);
+                // The inventory is told after the split, once this slot holds what is left.
+                Item taken = this.i;
                 startDraggingHalfOfItemStack();
+                inv.changeInventoryStateOnHalfStackRemove(this, taken);
             } else
             {
                 //Slot is empty and you have draggedItem
@@ -150,12 +150,13 @@ public class ItemSlotUI : MonoBehaviour {
         {
             if(MainLoop.a.draggedItem == null)
             {
-                if (i != null)
-                {
-                    inv.changeInventoryStateOnDrag(this, i);
-                }
                 // Runs even for an empty slot; startDraggingItem then does nothing.
                 startDraggingItem();
+                // The inventory is told once the slot is empty.
+                if (MainLoop.a.draggedItem != null)
+                {
+                    inv.changeInventoryStateOnDrag(this, MainLoop.a.draggedItem);
+                }
 
             } else
             {
@@ -401,18 +402,18 @@ public class ItemSlotUI : MonoBehaviour {
 
     /// <summary>
     /// Moves an item into this slot, moving it between inventories only when it came from a
-    /// different one.
+    /// different one or is not listed yet (a half-stack copy); the item always records its slot.
     /// </summary>
     internal void putItem(Item item)
     {
-        if(item.insideInventory != inv)
+        item.inSlot = this;
+        item.slotName = name;
+        if(item.insideInventory != inv || !inv.allItems.Contains(item))
         {
             if(item.insideInventory != null)
             {
                 item.insideInventory.allItems.Remove(item);
             }
-            item.inSlot = this;
-            item.slotName = name;
             // Gravity is turned off and the world sprite hidden so the item stays put and
             // invisible while stored.
             item.gameObject.GetComponent<Rigidbody>().useGravity = false;

@@ -28,6 +28,7 @@ public class QuickSlots : Inventory
         initiateNumericalKeycodes();
         canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
         canvasScaleFactor = canvas.scaleFactor;
+        itemInHand = GameObject.Find("ItemInHand").GetComponent<SpriteRenderer>();
         // One row only; slot names "QuickSlot0".. are relied on by setActiveSlot.
         generateInventory(slotAmount, 1);
         setInitialActiveSlot();
@@ -118,20 +119,18 @@ public class QuickSlots : Inventory
 
     private void setActiveQuickItem()
     {
-        // An empty selected slot leaves the previous active item in place.
-        if(activeSlot.i != null)
-        {
-            MainLoop.a.activeItem = activeSlot.i;
-            setHeldItemSprite();
-        }
+        // An empty selected slot empties the hand.
+        MainLoop.a.activeItem = activeSlot.i;
+        setHeldItemSprite();
     }
 
     private void setHeldItemSprite()
     {
         if(MainLoop.a.activeItem != null)
         {
-            Debug.Log(MainLoop.a.activeItem.transform.Find("Sprite").GetComponent<SpriteRenderer>().sprite);
+            itemInHand.sprite = MainLoop.a.activeItem.transform.Find("Sprite").GetComponent<SpriteRenderer>().sprite;
         }
+        else itemInHand.sprite = null;
     }
 
     private void Update()

@@ -40,6 +40,7 @@ public class Shuttle : CraftingStation
         // The recipe instantiates the result, which needs an Item component.
         GameObject o = activeRecipe.getResultObject();
         shui.resultSlot.putItem(o.GetComponent<Item>());
+        o.GetComponent<Item>().disableItem();
     }
 
     public override void linkForm()

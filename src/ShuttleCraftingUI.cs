@@ -102,8 +102,12 @@ public class ShuttleCraftingUI : CraftingUI
 
     public override void tryToCraftItem()
     {
-        // Crafts only when every ingredient count is met, otherwise shows a message.
+        // Does nothing while the result slot holds an item; crafts only when every ingredient count
+        // is met, otherwise shows a message. The title is refreshed after.
+        if (resultSlot.i != null) return;
         if (shuttle.activeRecipe.checkIfEnoughIngredients()) shuttle.craftActiveRecipe();
         else MainLoop.msg.showMessage("Not enough resources!");
+        updateRecipeText();
+        updateRecipeImages();
     }
 }

@@ -5,8 +5,35 @@ using UnityEngine;
 /// </summary>
 public class ThrowablePotion : Item
 {
+    public static string prefabPath = "Prefabs/Items/ThrowablePotion";
     public bool flying = false;
     public float zSpeed;
+
+    public class ThrowablePotionForm : Form
+    {
+        public ThrowablePotionForm()
+        {
+            formId = "throwablePotion";
+
+            type = EntityType.Item;
+        }
+
+        /// <summary>
+        /// Instantiates the prefab and links the form and object both ways.
+        /// </summary>
+        public override GameObject castForm()
+        {
+            GameObject go = Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
+            go.GetComponent<ThrowablePotion>().linkedForm = this;
+            return go;
+        }
+    }
+
+    public override void linkForm()
+    {
+        linkedForm = new ThrowablePotionForm();
+    }
 
     public void OnCollisionEnter(Collision collision)
     {
@@ -53,8 +80,10 @@ public class ThrowablePotion : Item
                 // stored.
                 if(inSlot != null)
                 {
+                    insideInventory.allItems.Remove(this);
                     inSlot.i = null;
                     inSlot.clearItemSprite();
+                    insideInventory.changeInventoryState();
                     inSlot = null;
                     insideInventory = null;
                 }

@@ -147,6 +147,7 @@ public class JobTests
         Assert.Null(Play.A.draggedItem);
         Assert.Null(dragged.insideInventory);
         Assert.Null(dragged.transform.parent);
+        Assert.Same(axe, empty.i);
         Assert.True(dragged.GetComponent<BoxCollider>().enabled);
         Play.Frames(60);
         Assert.True((Play.A.transform.position + new Vector3(0, 0, -1) - dragged.transform.position).magnitude < 0.05f);
@@ -170,6 +171,9 @@ public class JobTests
         Play.Frames(1);
         Assert.Same(Play.Slot("QuickSlot0"), QuickSlots.activeSlot);
         Assert.Equal("basicStone", Play.A.activeItem.itemType);
+        Assert.Same(Play.A.activeItem.s.sprite, Play.Find("ItemInHand").GetComponent<SpriteRenderer>().sprite);
+        Play.Click(Play.Slot("QuickSlot0").gameObject);
+        Assert.Null(Play.A.activeItem);
         Play.Key(KeyCode.Alpha5);
         Assert.Null(Play.A.activeItem);
         Assert.Equal(Play.Slot("QuickSlot4").transform.position, Play.Find("Test").transform.position);
@@ -275,6 +279,7 @@ public class JobTests
         Play.PickUp<Item>(WailwoodBranch.prefabPath);
         Play.PickUp<Item>(Stone.prefabPath);
         Play.PickUp<Item>(Stone.prefabPath);
+        Play.PickUp<Item>(ThrowablePotion.prefabPath);
         Play.Click(shuttle.gameObject);
         Text title = Play.Find("CraftingTitle").GetComponent<Text>();
         Assert.Equal("Improvised AxeYes", title.text);
@@ -285,10 +290,17 @@ public class JobTests
         Play.Click(Play.Find("CraftButton"));
 
         ItemSlotUI result = Play.Slot("ResultSlot");
-        Assert.IsType<StoneAxe>(result.i);
-        Assert.Equal(new[] { "basicStone" }, Play.A.getAllItems().Select(i => i.itemType));
+        Item axe = result.i;
+        Assert.IsType<StoneAxe>(axe);
+        Assert.False(axe.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("Improvised AxeNo", title.text);
+        Assert.Equal(new[] { "basicStone", "throwablePotion" }, Play.A.getAllItems().Select(i => i.itemType));
         Assert.Equal(1, Play.Slot("QuickSlot1").i.stackSize);
         Assert.Null(Play.Slot("QuickSlot0").i);
+        Play.PickUp<Item>(WailwoodBranch.prefabPath);
+        Play.Click(Play.Find("CraftButton"));
+        Assert.Same(axe, result.i);
+        Assert.Equal(3, Play.A.getAllItems().Count);
         Play.Click(result.gameObject);
         Assert.IsType<StoneAxe>(Play.A.draggedItem);
         Play.Key(KeyCode.E);
@@ -309,6 +321,7 @@ public class JobTests
         Play.Click(Play.Slot("QuickSlot0").gameObject);
         Play.Click(cauldron);
         Assert.True(stone == null);
+        Assert.Empty(Play.A.qsInv.allItems);
         Vector3 target = cauldron.GetComponent<AlchemyCauldronUI>().targetColor;
         Assert.NotEqual(Vector3.one, target);
         Play.Frames(200);
@@ -325,11 +338,12 @@ public class JobTests
         Play.Load();
         TeslaTree tree = Play.All<TeslaTree>().First();
         Play.Place(tree.transform.position + new Vector3(-2, 0, 0));
-        Play.PickUp<Item>(StoneAxe.prefabPath);
+        Item axe = Play.PickUp<Item>(StoneAxe.prefabPath);
         int wood = Play.All<WailwoodWood>().Length;
         Play.Click(tree.gameObject);
         Animator hand = Play.Find("Hand").GetComponent<Animator>();
         Transform held = Play.Find("ItemInHand").transform;
+        Assert.Same(axe.s.sprite, held.GetComponent<SpriteRenderer>().sprite);
         Vector3 rest = held.localPosition;
         Play.Frames(2);
         Assert.True(hand.GetCurrentAnimatorStateInfo(0).IsName("HandHitting"));
@@ -432,12 +446,14 @@ public class JobTests
     public void TheActivePotionIsThrownAtBareGroundAndShattersOnLanding()
     {
         Play.Load();
-        ThrowablePotion potion = Play.PickUp<ThrowablePotion>(Scene.throwablePotionPath);
+        ThrowablePotion potion = Play.PickUp<ThrowablePotion>(ThrowablePotion.prefabPath);
         Assert.Same(potion, Play.A.activeItem);
         Play.Point(Play.Find("Ground"), new Vector3(6, 0, 6));
         Play.Key(KeyCode.Mouse0);
         Assert.True(potion.flying);
         Assert.Null(Play.Slot("QuickSlot0").i);
+        Assert.Null(Play.A.activeItem);
+        Assert.Empty(Play.A.qsInv.allItems);
         Play.Frames(120);
         Assert.False(potion.flying);
         Transform particles = potion.transform.Find("PotionParticles");

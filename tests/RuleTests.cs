@@ -122,6 +122,13 @@ public class RuleTests
         Assert.Equal(3, Play.A.draggedItem.stackSize);
         Assert.Equal(4, Play.Slot("QuickSlot5").i.stackSize);
         Assert.NotSame(Play.Slot("QuickSlot5").i, Play.A.draggedItem);
+        Play.Click(Play.Find("QuickSlot6"));
+        Item half = Play.Slot("QuickSlot6").i;
+        Assert.Contains(half, Play.A.qsInv.allItems);
+        Assert.Same(Play.A.qsInv.transform, half.transform.parent);
+        Play.Click(Play.Find("QuickSlot5"), 1);
+        Play.Click(Play.Find("Ground"));
+        Assert.Equal(2, Play.Slot("QuickSlot5").i.stackSize);
         Play.NoExceptions();
     }
 
