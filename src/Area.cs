@@ -61,6 +61,9 @@ public class Area {
 
     public virtual void deactivateArea()
     {
+        // Forms whose object was destroyed while the area was loaded are forgotten; a form whose
+        // object was never linked is kept.
+        allForms.RemoveAll(f => f.linkedObject == null && !ReferenceEquals(f.linkedObject, null));
         foreach(Form entity in allForms)
         {
             // A form that moved in from another area keeps its offset from this one.

@@ -46,7 +46,7 @@ public class Monster : Mob {
 
     public override void Update() {
         base.Update();
-        // Only the per-frame AI stops at death; FixedUpdate keeps calling fixedControlMonster.
+        // The AI stops at death, here and in FixedUpdate.
         if (mAI != null && dead == false) {
             mAI.controlMonster();
         }
@@ -89,7 +89,7 @@ public class Monster : Mob {
     }
 
     public virtual void FixedUpdate() {
-        if (mAI != null) {
+        if (mAI != null && dead == false) {
             mAI.fixedControlMonster();
         }
     }

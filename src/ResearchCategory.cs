@@ -33,11 +33,12 @@ public class ResearchCategory
         // Draws above the research background (+100) and below the icons (+103).
         bookmark.GetComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer + 101;
         bookmark.name = categoryName;
-        // Stays hidden until the research UI is shown.
+        // Stays hidden, its collider off too, until the research UI is shown.
         bookmark.GetComponent<SpriteRenderer>().enabled = false;
         bookmark.AddComponent<BoxCollider>();
         // Gives the flat sprite's collider depth of 1, so mouse rays register clicks on it.
         bookmark.GetComponent<BoxCollider>().size += new Vector3(0, 0, 1);
+        bookmark.GetComponent<BoxCollider>().enabled = false;
         bookmark.AddComponent<ResearchBookmark>();
         return bookmark;
     }

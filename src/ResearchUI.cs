@@ -127,10 +127,12 @@ public class ResearchUI : MonoBehaviour
 
     private void hideBookmarks()
     {
-        // Bookmarks are kept and only hidden, so showing the UI again needs no rebuild.
+        // Bookmarks are kept and only hidden, with their colliders, so showing the UI again needs
+        // no rebuild.
         foreach (Transform child in bookmarks.transform)
         {
             child.GetComponent<SpriteRenderer>().enabled = false;
+            child.GetComponent<BoxCollider>().enabled = false;
         }
     }
 
@@ -156,6 +158,7 @@ public class ResearchUI : MonoBehaviour
         foreach (Transform child in bookmarks.transform)
         {
             child.GetComponent<SpriteRenderer>().enabled = true;
+            child.GetComponent<BoxCollider>().enabled = true;
 
         }
     }

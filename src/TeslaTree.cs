@@ -22,6 +22,8 @@ public class TeslaTree : Tree
     }
     public override void spawnWood()
     {
+        // A tree placed in the level has a form without an area; it takes the tree's.
+        if (linkedForm.a == null) linkedForm.a = activeArea;
         // Random.Range(3, 6) excludes 6 and is read again on each pass of the loop.
         for (int i = 0; i < Random.Range(3, 6);i++)
         {
@@ -39,6 +41,11 @@ public class TeslaTree : Tree
             g.transform.position = this.gameObject.transform.position + new Vector3(0,1,0);
         }
     }
+    public override void linkForm()
+    {
+        linkedForm = new TeslaTreeForm();
+    }
+
 	// Update is called once per frame
 	public override void Update ()
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps af at NotSet, so under the faction table it is neither hostile nor a target.
+/// Warniak monster; its faction is hostile to Humans.
 /// </summary>
 public class Warniak : Monster {
 
@@ -29,6 +29,7 @@ public class Warniak : Monster {
     public override void Start() {
         base.Start();
         a = transform.Find("Sprite").GetComponent<Animator>();
+        af = Affiliation.Warniaks;
         setAI(new BasicMonsterAI());
         corpsePrefabPath = "Prefabs/Monsters/Corpses/WarniakCorpse";
     }

@@ -35,6 +35,8 @@ public class JobTests
         Area west = MainLoop.m.areas["-1,0"];
         Form far = west.allForms[0];
         Vector3 kept = new Vector3(far.x, far.y, far.z);
+        Plant removed = west.allForms.Select(f => f.linkedObject.GetComponent<Plant>()).First(p => p != null);
+        Play.Click(removed.gameObject);
         Play.A.transform.position = new Vector3(48, 0, 0);
         Play.Key(KeyCode.D, 30);
         Assert.Equal(12, MainLoop.m.areas.Count);
@@ -42,6 +44,7 @@ public class JobTests
         Assert.False(west.active);
         Assert.True(far.linkedObject == null);
         Assert.True((kept - new Vector3(far.x, far.y, far.z)).magnitude < 0.01f);
+        Assert.DoesNotContain(removed.linkedForm, west.allForms);
         Assert.Null(Play.Find("Area-10"));
 
         Clay clay = Play.Spawn<Clay>(Clay.prefabPath, 45, 0);
@@ -211,6 +214,8 @@ public class JobTests
     {
         Play.Load();
         GameObject background = Play.Find("Background");
+        Play.Click(Play.Find("Survival"));
+        Assert.Equal(0, Play.Find("ResearchIcons").transform.childCount);
         Play.Key(KeyCode.R);
         Assert.True(background.GetComponent<SpriteRenderer>().enabled);
         Assert.True(Play.Find("Survival").GetComponent<SpriteRenderer>().enabled);
@@ -336,8 +341,7 @@ public class JobTests
     public void TheAxeFellsATreeForWoodThePickaxeChipsARockAndTheHandSwings()
     {
         Play.Load();
-        TeslaTree tree = Play.All<TeslaTree>().First();
-        Play.Place(tree.transform.position + new Vector3(-2, 0, 0));
+        TeslaTree tree = Play.Spawn<TeslaTree>(TeslaTree.prefabPath, 2, 0);
         Item axe = Play.PickUp<Item>(StoneAxe.prefabPath);
         int wood = Play.All<WailwoodWood>().Length;
         Play.Click(tree.gameObject);
@@ -405,6 +409,17 @@ public class JobTests
         Play.Frames(60);
         Assert.True(monkey == null);
         Assert.Single(Play.All<OssimianBody>());
+
+        Play.Frames(120);
+        warniak.transform.position = Play.A.transform.position + new Vector3(1.5f, 0, 0);
+        warniak.hp = 0.1f;
+        warniak.DamageResistances[(int)Damage.DamageType.Slash] = -5;
+        Play.Click(warniak.gameObject);
+        Play.Frames(60);
+        Vector3 still = warniak.transform.position;
+        Play.Frames(120);
+        Assert.True(warniak.dead);
+        Assert.Equal(still, warniak.transform.position);
         Play.NoExceptions();
     }
 

@@ -86,16 +86,15 @@ public class RuleTests
         Assert.True(fm.isHostile(monkey, a));
         Assert.Same(a.gameObject, monkey.aggro);
 
-        Assert.Equal(Mob.Affiliation.NotSet, warniak.af);
-        Assert.False(fm.isHostile(a, warniak));
-        Assert.False(fm.isHostile(warniak, a));
-        Assert.False(fm.isHostile(monkey, warniak));
-        Assert.False(fm.isHostile(warniak, monkey));
-        Assert.Null(warniak.aggro);
-
-        warniak.af = Mob.Affiliation.Warniaks;
         Assert.True(fm.isHostile(a, warniak));
         Assert.True(fm.isHostile(warniak, a));
+        Assert.Same(a.gameObject, warniak.aggro);
+        Assert.False(fm.isHostile(monkey, warniak));
+        Assert.False(fm.isHostile(warniak, monkey));
+
+        warniak.af = Mob.Affiliation.NotSet;
+        Assert.False(fm.isHostile(a, warniak));
+        Assert.False(fm.isHostile(warniak, a));
         Play.NoExceptions();
     }
 
