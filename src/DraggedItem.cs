@@ -26,8 +26,8 @@ public class DraggedItem : MonoBehaviour {
 
     /// <summary>
     /// Every inventory and slot link is cut before the item is re-enabled in the world; the slot is
-    /// emptied only while it still holds this item. The item
-    /// lands 2 units up and 1 unit toward the camera from the player.
+    /// emptied only while it still holds this item. The item lands 2 units up and 1 unit toward
+    /// the camera from the player.
     /// </summary>
     void dropDraggedItem() {
         Item i = MainLoop.a.draggedItem;
