@@ -61,9 +61,8 @@ public class Area {
 
     public virtual void deactivateArea()
     {
-        // Forms whose object was destroyed while the area was loaded are forgotten; a form whose
-        // object was never linked is kept.
-        allForms.RemoveAll(f => f.linkedObject == null && !ReferenceEquals(f.linkedObject, null));
+        // Forms with no live object, destroyed while the area was loaded or never linked, are forgotten.
+        allForms.RemoveAll(f => f.linkedObject == null);
         foreach(Form entity in allForms)
         {
             // A form that moved in from another area keeps its offset from this one.

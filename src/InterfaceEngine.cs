@@ -48,13 +48,15 @@ public class InterfaceEngine : MonoBehaviour {
     }
 
     public void setDraggedItemStackText() {
-        // Only stackable items touch the text. A stack of 1 shows no number.
+        // A stack of 1 or a non-stackable item shows no number.
         if (draggedItem.stackable) {
             if (draggedItem.stackSize != 1) {
                 draggedItemText.text = draggedItem.stackSize.ToString();
             } else {
                 draggedItemText.text = string.Empty;
             }
+        } else {
+            draggedItemText.text = string.Empty;
         }
     }
 

@@ -317,7 +317,7 @@ public class ItemSlotUI : MonoBehaviour {
 
     internal void updateStackSizeText()
     {
-        // Shows no count for a single item, and leaves the text as it is for non-stackable items.
+        // Shows no count for a single item or a non-stackable one.
         if (i!=null)
         {
             if (i.stackable) {
@@ -329,6 +329,8 @@ public class ItemSlotUI : MonoBehaviour {
                 {
                     stackText.text = string.Empty;
                 }
+            } else {
+                stackText.text = string.Empty;
             }
 
         } else

@@ -60,7 +60,8 @@ public class JobTests
         Play.Place(new Vector3(-100, 0, 0));
         Assert.True((moved.linkedObject.transform.position - new Vector3(5, 0, 5)).magnitude < 0.01f);
         Play.Place(Vector3.zero);
-        Assert.Same(clayForm, clayForm.linkedObject.GetComponent<Clay>().linkedForm);
+        Assert.Same(clay, Play.All<Clay>().Single());
+        Assert.Equal(new Vector3(55, 0, 0), clay.transform.position);
         Play.NoExceptions();
     }
 
@@ -128,19 +129,21 @@ public class JobTests
         Play.Key(KeyCode.E);
         Assert.True(ui.activeSelf);
 
-        Play.PickUp<Item>(Stone.prefabPath);
+        Play.PickUp<Item>(Stone.prefabPath, 3);
         Item axe = Play.PickUp<Item>(StoneAxe.prefabPath);
         ItemSlotUI first = Play.Slot("QuickSlot0"), empty = Play.A.bpInv.slotList[3];
         Play.Click(first.gameObject);
         Assert.Equal("basicStone", Play.A.draggedItem.itemType);
         Input.mousePosition += new Vector3(100, 50, 0);
         Play.Click(empty.gameObject);
-        Assert.Equal("basicStone", empty.i.itemType);
+        Assert.Equal("3", empty.stackText.text);
         Assert.Null(Play.A.draggedItem);
 
         Play.Click(Play.Slot("QuickSlot1").gameObject);
+        Assert.Equal("", Play.Find("DraggedStackText").GetComponent<Text>().text);
         Play.Click(empty.gameObject);
         Assert.Same(axe, empty.i);
+        Assert.Equal("", empty.stackText.text);
         Assert.Equal("basicStone", Play.A.draggedItem.itemType);
         Assert.Equal(new Vector3(100, 50, 0), Play.Find("DraggedItem").transform.localPosition);
 
