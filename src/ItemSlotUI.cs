@@ -202,6 +202,7 @@ public class ItemSlotUI : MonoBehaviour {
                             initiateItemDragging(i);
                             putItem(swapItem);
                             updateItemSprite(swapItem);
+                            ie.setDraggedItemStackText();
                         } else
                         {
                             MainLoop.msg.showMessage("You can only take from this slot!");

@@ -145,6 +145,7 @@ public class JobTests
         Assert.Same(axe, empty.i);
         Assert.Equal("", empty.stackText.text);
         Assert.Equal("basicStone", Play.A.draggedItem.itemType);
+        Assert.Equal("3", Play.Find("DraggedStackText").GetComponent<Text>().text);
         Assert.Equal(new Vector3(100, 50, 0), Play.Find("DraggedItem").transform.localPosition);
 
         Item dragged = Play.A.draggedItem;
