@@ -43,9 +43,8 @@ public class Area {
         if (!active)
         {
             GameObject areaObject = new GameObject();
-            // The object name joins x and y with no separator, so (1,11) and (11,1) both give
-            // "Area111".
-            areaObject.name = "Area" + coordinates.x.ToString() + coordinates.y.ToString();
+            // The object name carries the area's key, so (1,11) and (11,1) give different names.
+            areaObject.name = "Area" + coordinates.generateKey();
             foreach (Form f in allForms)
             {
                 f.a = this;
@@ -71,7 +70,7 @@ public class Area {
         }
 
         active = false;
-        // Finds the area object by that same name, so a name clash destroys the wrong object.
-        Object.Destroy(GameObject.Find("Area" + coordinates.x.ToString() + coordinates.y.ToString()));
+        // Finds the area object by that same name.
+        Object.Destroy(GameObject.Find("Area" + coordinates.generateKey()));
     }
 }

@@ -379,7 +379,7 @@ public class Artificer : Mob
 
         string msgStr = "Gained <color=#" + htmlC + ">" + v + " " + s + " </color>research points!";
 
-        MainLoop.msg.showMessage(msgStr);
+        MainLoop.showMessage(msgStr);
 
     }
 

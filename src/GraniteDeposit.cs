@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GraniteDeposit : HarvastableRock
 {
-    public static string prefabPath = "Prefabs/Rocks/ClayDeposit";
+    public static string prefabPath = "Prefabs/Rocks/GraniteDeposit";
     /// <summary>
     /// Spawnable form of a granite deposit, spawned from the path in prefabPath.
     /// </summary>

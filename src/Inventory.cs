@@ -21,15 +21,15 @@ public class Inventory : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns true as soon as any slot reports isEmpty.
+    /// Returns false as soon as any slot reports isEmpty.
     /// </summary>
     public virtual bool isFull() {
         foreach (var s in slotList) {
             if (s.isEmpty()) {
-                return true;
+                return false;
             }
         }
-        return false;
+        return true;
     }
 
     /// <summary>

@@ -179,8 +179,8 @@ public class Item : Entity {
     }
 
     bool isCloseEnoughToPickUp(Mob a) {
-        // A squared distance is compared directly with pickUpDistance.
-        if ((a.transform.position - transform.position).sqrMagnitude < pickUpDistance) {
+        // The squared distance is compared with the squared pickUpDistance.
+        if ((a.transform.position - transform.position).sqrMagnitude < pickUpDistance * pickUpDistance) {
             return true;
         } else {
             return false;

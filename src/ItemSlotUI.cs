@@ -105,10 +105,11 @@ public class ItemSlotUI : MonoBehaviour {
                         updateStackSizeText();
                         
 
-                        // When the dragged stack runs out, its object is destroyed and dragging
-                        // ends so no empty stack stays in hand.
+                        // When the dragged stack runs out, it leaves its inventory's list, its object
+                        // is destroyed and dragging ends so no empty stack stays in hand.
                         if(MainLoop.a.draggedItem.stackSize < 1)
                         {
+                            MainLoop.a.draggedItem.insideInventory.allItems.Remove(MainLoop.a.draggedItem);
                             Destroy(MainLoop.a.draggedItem.gameObject);
                             MainLoop.a.draggedItem = null;
                             ie.stopDragging();
@@ -169,7 +170,7 @@ public class ItemSlotUI : MonoBehaviour {
                         disableItemDragging();
                     } else
                     {
-                        MainLoop.msg.showMessage("You can only take from this slot!");
+                        MainLoop.showMessage("You can only take from this slot!");
                     }
                     
                 
@@ -187,7 +188,7 @@ public class ItemSlotUI : MonoBehaviour {
                             stackItem(i, MainLoop.a.draggedItem);
                         } else
                         {
-                            MainLoop.msg.showMessage("You can only take from this slot!");
+                            MainLoop.showMessage("You can only take from this slot!");
                         }
                         
                     }
@@ -205,7 +206,7 @@ public class ItemSlotUI : MonoBehaviour {
                             ie.setDraggedItemStackText();
                         } else
                         {
-                            MainLoop.msg.showMessage("You can only take from this slot!");
+                            MainLoop.showMessage("You can only take from this slot!");
                         }
                     }
                 }

@@ -23,7 +23,7 @@ public class MainLoop : MonoBehaviour {
 
     public static void showMessage(string m)
     {
-        msg.showMessage(m);
+        if (msg != null) msg.showMessage(m);
     }
 
     /// <summary>
@@ -162,7 +162,7 @@ public class MainLoop : MonoBehaviour {
     void Start () {
         Application.targetFrameRate = 60;
         a = GameObject.Find("Artificer").GetComponent<Artificer>();
-        // The message bar is optional; without it msg stays null and showMessage calls will fail.
+        // The message bar is optional; without it msg stays null and showMessage shows nothing.
         if (GameObject.Find("MessageBar") != null)
         {
             msg = GameObject.Find("MessageBar").GetComponent<MessageBar>();

@@ -67,11 +67,11 @@ public class Map : MonoBehaviour {
         // Work happens only when the player crosses into another area.
         if (newCoordinates != lastAreaCoordinates)
         {
-            // The new area exists in the dictionary only if a previous load created it.
-            currentArea = areas[newCoordinates.generateKey()];
             // Unloads before loading, so areas that stay in range are kept active.
             unloadAreasOnChange(newCoordinates);
             loadAreasOnChange(newCoordinates);
+            // The load has just created the new area if it did not exist yet.
+            currentArea = areas[newCoordinates.generateKey()];
 
             lastAreaCoordinates = newCoordinates;
         }

@@ -64,9 +64,7 @@ public class Mob : Entity {
         }
         yield return new WaitForSeconds(attackDelay);
         applyEffectsOnHitAlways(mob);
-        // reduceDamageByResistances already ran in the test and changes dmg in place, so
-        // resistances come off a second time here. With Slash 1.5 and resistance 0.5, the test
-        // sees 1.0 but damageMob applies 0.5.
+        // The test reduces a copy, so resistances come off once, here.
         if (mob.damageMob(dmg)) {
             applyKnockback(mob);
             applyEffectsOnHit(mob);
@@ -84,7 +82,7 @@ public class Mob : Entity {
     //This is used to check if we would damage the other, and if so, run an effect. We want to
     //run the effect before the actual damage.
     public bool damageMobOnlyTest(float[] dmg) {
-        dmg = reduceDamageByResistances(dmg);
+        dmg = reduceDamageByResistances((float[]) dmg.Clone());
         float totalDamage = 0;
         for (int i = 0; i < dmg.Length; i++) {
             totalDamage += dmg[i];

@@ -21,8 +21,8 @@ public class Piq : PassiveMob {
     }
 
     public override void Update() {
-        // Changes alpha by 0.1 each frame, so the fade ends after about 10 frames while the growth
-        // keeps going.
+        // Changes alpha by 0.1 each frame, so the fade ends after about 10 frames, and the growth
+        // with it.
         if (beginChange) {
             SpriteRenderer after = transform.Find("PiqAfterMutation").GetComponent<SpriteRenderer>();
             SpriteRenderer sprite = transform.Find("Sprite").GetComponent<SpriteRenderer>();
@@ -32,7 +32,7 @@ public class Piq : PassiveMob {
             cb.a -= 0.1f;
             sprite.color = cb;
             after.color = c;
-            after.transform.localScale = after.transform.localScale + new Vector3(0.01f, 0.01f, 0.01f);
+            if (c.a <= 1) after.transform.localScale = after.transform.localScale + new Vector3(0.01f, 0.01f, 0.01f);
             
         }
         // Once walked is set it stays in the drink branch even if the creature drifts away.

@@ -38,7 +38,7 @@ public class ResearchIcon : MonoBehaviour
             obj.name = this.name + "ToolTip";
             // Places the tooltip 50 units above the icon in local space.
             obj.transform.localPosition = new Vector3(0,50,0);
-            obj.AddComponent<UnityEngine.UI.Text>().text = "Siubalba";
+            obj.AddComponent<UnityEngine.UI.Text>().text = r.researchName;
             obj.GetComponent<UnityEngine.UI.Text>().font = MainLoop.font;
             obj.GetComponent<UnityEngine.UI.Text>().alignment = TextAnchor.MiddleCenter;
             toolTip = obj;

@@ -49,13 +49,13 @@ public class ReverseScript : MonoBehaviour
             {
                 Debug.Log("aa");
                 r = false;
-                // The first card turned fills slot a and the second fills b. The comparison runs
-                // only once both are set.
+                // The first card turned fills slot a and another card fills b; the same card
+                // turned again fills neither. The comparison runs only once both are set.
                 if (TableScript.a == null)
                 {
                     TableScript.a = transform.Find("CartTypeA").gameObject;
                 }
-                else
+                else if (TableScript.a != transform.Find("CartTypeA").gameObject)
                 {
                     TableScript.b = transform.Find("CartTypeA").gameObject;
                 }

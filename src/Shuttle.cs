@@ -20,8 +20,8 @@ public class Shuttle : CraftingStation
     }
     public override void displayCraftingUI()
     {
-        // The UI is filled only when its object is active; otherwise it is torn down and unlinked.
-        if (shui.gameObject.activeSelf)
+        // A closed panel is opened and filled; an open one is torn down and unlinked.
+        if (!shui.activated)
         {
             shui.shuttle = this;
             shui.activateUI(this);

@@ -27,10 +27,11 @@ public class ShuttleCraftingUI : CraftingUI
     // Update is called once per frame
     void Update()
     {
-        // E closes the panel only while it is open.
+        // E closes the panel only while it is open, and unlinks the result slot.
         if(Input.GetKeyDown(KeyCode.E) && activated)
         {
             deactivateUI(cs);
+            clearInventory();
         }
     }
 
@@ -51,8 +52,7 @@ public class ShuttleCraftingUI : CraftingUI
 
     internal void generateInventory(ShuttleInventory si)
     {
-        // The result slot joins the shuttle inventory until clearInventory removes it; calling
-        // this twice adds it twice.
+        // The result slot joins the shuttle inventory until clearInventory removes it.
         resultSlot.inv = si;
         si.slotList.Add(resultSlot);
         si.putItemsInSlots();
@@ -106,7 +106,7 @@ public class ShuttleCraftingUI : CraftingUI
         // is met, otherwise shows a message. The title is refreshed after.
         if (resultSlot.i != null) return;
         if (shuttle.activeRecipe.checkIfEnoughIngredients()) shuttle.craftActiveRecipe();
-        else MainLoop.msg.showMessage("Not enough resources!");
+        else MainLoop.showMessage("Not enough resources!");
         updateRecipeText();
         updateRecipeImages();
     }

@@ -46,7 +46,10 @@ public class Snakeweed : Plant
         base.Start();
         SpriteRenderer sprite = transform.Find("Sprite").GetComponent<SpriteRenderer>();
         sprite.sprite.bounds.SetMinMax(Vector3.one * -1000, Vector3.one * 1000);
-        sprite.bounds.SetMinMax(Vector3.one * -1000, Vector3.one * 1000);
+        // Bounds is a struct, so the renderer's copy is changed and then set back.
+        Bounds bounds = sprite.bounds;
+        bounds.SetMinMax(Vector3.one * -1000, Vector3.one * 1000);
+        sprite.bounds = bounds;
 
     }
 

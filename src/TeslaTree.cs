@@ -24,8 +24,9 @@ public class TeslaTree : Tree
     {
         // A tree placed in the level has a form without an area; it takes the tree's.
         if (linkedForm.a == null) linkedForm.a = activeArea;
-        // Random.Range(3, 6) excludes 6 and is read again on each pass of the loop.
-        for (int i = 0; i < Random.Range(3, 6);i++)
+        // Random.Range(3, 6) excludes 6 and is drawn once, before the loop.
+        int woodCount = Random.Range(3, 6);
+        for (int i = 0; i < woodCount;i++)
         {
             WailwoodWood.WailwoodWoodForm f = new WailwoodWood.WailwoodWoodForm();
             // Each wood form sits up to 1 unit from the tree's form on x and z, at a height of

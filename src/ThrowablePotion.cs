@@ -94,23 +94,23 @@ public class ThrowablePotion : Item
                 transform.position += new Vector3(2, launchHeight, 3);
                 float gravity = -Physics.gravity.y;      
 
-                // With r_ 5 as upward speed and launch height 1, this gives the flight time used
-                // to size the velocities.
-                var flytime = r_ / gravity - Mathf.Sqrt((r_ * r_ + (2 * gravity * launchHeight)) / gravity);
+                // Time to rise at r_ and fall back past the launch height to the ground: with r_ 5
+                // and launch height 1, about 1.19 s. It sizes the velocities.
+                var flytime = (r_ + Mathf.Sqrt(r_ * r_ + (2 * gravity * launchHeight))) / gravity;
 
                 Vector3 intersect = hit.point;
                 intersect.y = transform.position.y;
                 float fw = 5f;
 
-                // Forward push fw is also added to velocity; zSpeed is derived from it and the
-                // flight time.
-                zSpeed = 2 * fw / flytime;
+                // Forward push fw is also added to velocity; zSpeed pulls it back over the flight
+                // time, so the arc lands with no net push.
+                zSpeed = -2 * fw / flytime;
 
                 float dist = (transform.position - intersect).magnitude;
 
-                // Points from the hit point back toward the potion, scaled below by distance over
-                // flight time.
-                Vector3 normal = -(intersect - transform.position).normalized;
+                // Points from the potion toward the hit point, scaled below by distance over flight
+                // time.
+                Vector3 normal = (intersect - transform.position).normalized;
 
                 float totalVel = dist / (flytime);
 

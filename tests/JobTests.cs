@@ -45,7 +45,8 @@ public class JobTests
         Assert.True(far.linkedObject == null);
         Assert.True((kept - new Vector3(far.x, far.y, far.z)).magnitude < 0.01f);
         Assert.DoesNotContain(removed.linkedForm, west.allForms);
-        Assert.Null(Play.Find("Area-10"));
+        Assert.Null(Play.Find("Area-1,0"));
+        Assert.NotNull(Play.Find("Area2,0"));
 
         Clay clay = Play.Spawn<Clay>(Clay.prefabPath, 45, 0);
         clay.transform.position = new Vector3(55, 0, 0);
@@ -62,6 +63,8 @@ public class JobTests
         Play.Place(Vector3.zero);
         Assert.Same(clay, Play.All<Clay>().Single());
         Assert.Equal(new Vector3(55, 0, 0), clay.transform.position);
+        Play.Place(new Vector3(400, 0, 0));
+        Assert.Same(MainLoop.m.areas["4,0"], MainLoop.m.currentArea);
         Play.NoExceptions();
     }
 
@@ -105,6 +108,8 @@ public class JobTests
         Item last = Play.A.bpInv.slotList[0].i;
         Assert.Equal("stoneaxe", last.itemType);
         Assert.Contains(last, Play.A.bpInv.allItems);
+        Assert.True(Play.A.qsInv.isFull());
+        Assert.True(Play.A.hasAtLeastOneFreeSlot());
 
         Item far = Play.Spawn<Item>("Prefabs/Items/Resources/Paper", 6, 0);
         Play.Click(far.gameObject);
@@ -243,7 +248,7 @@ public class JobTests
 
         Play.Point(heat);
         Play.Frames(1);
-        Assert.Equal("Siubalba", heat.transform.Find("Heat TreatmentToolTip").GetComponent<Text>().text);
+        Assert.Equal("Heat Treatment", heat.transform.Find("Heat TreatmentToolTip").GetComponent<Text>().text);
         Play.Key(KeyCode.R);
         Assert.False(background.GetComponent<SpriteRenderer>().enabled);
         Assert.Equal(0, icons.childCount);
@@ -314,6 +319,13 @@ public class JobTests
         Assert.IsType<StoneAxe>(Play.A.draggedItem);
         Play.Key(KeyCode.E);
         Assert.False(Play.Find("CraftingTitle") != null);
+        ShuttleInventory stored = shuttle.transform.Find("ShuttleInventory").GetComponent<ShuttleInventory>();
+        Assert.Empty(stored.slotList);
+        Play.Click(shuttle.gameObject);
+        Assert.Single(stored.slotList);
+        Play.Click(shuttle.gameObject);
+        Assert.False(Play.Find("CraftingTitle") != null);
+        Assert.Empty(stored.slotList);
         Play.NoExceptions();
     }
 
@@ -365,7 +377,8 @@ public class JobTests
         Play.Key(KeyCode.Alpha2);
         Play.PickUp<Item>(StonePickaxe.prefabPath);
         Vector3 p = Play.A.transform.position;
-        HarvastableRock rock = Play.Spawn<HarvastableRock>(Scene.graniteDepositPath, p.x + 3, p.z);
+        HarvastableRock rock = new GraniteDeposit.GraniteDepositForm().castForm().GetComponent<GraniteDeposit>();
+        rock.transform.position = new Vector3(p.x + 3, 0, p.z);
         rock.quantity = 1;
         int stones = Play.All<Stone>().Length;
         for (int i = 0; i < 5; i++) Play.Click(rock.gameObject);
@@ -473,8 +486,10 @@ public class JobTests
         Assert.Null(Play.Slot("QuickSlot0").i);
         Assert.Null(Play.A.activeItem);
         Assert.Empty(Play.A.qsInv.allItems);
-        Play.Frames(120);
+        for (int i = 0; i < 120 && potion.flying; i++) Play.Frames(1);
         Assert.False(potion.flying);
+        Vector3 landed = potion.transform.position;
+        Assert.True(new Vector3(landed.x - 6, 0, landed.z - 6).magnitude < 0.2f);
         Transform particles = potion.transform.Find("PotionParticles");
         Assert.True(particles.GetComponent<ParticleSystem>().isPlaying);
         Assert.True(particles.GetComponent<BoxCollider>().enabled);
@@ -489,6 +504,10 @@ public class JobTests
         GameObject sun = Play.Find("Sun");
         float sunY = sun.transform.position.y;
         Play.Click(Play.Find("Card1"));
+        Play.Frames(100);
+        Play.Click(Play.Find("Card1"));
+        Play.Frames(5);
+        Assert.False(Play.Find("Card1").GetComponent<ReverseScript>().fade);
         Play.Click(Play.Find("Card2"));
         Play.Frames(300);
         Piq piq = Play.Find("Piq").GetComponent<Piq>();

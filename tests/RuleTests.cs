@@ -51,7 +51,9 @@ public class RuleTests
         Assert.Equal(new float[] { 2, 0, 0, 0.5f, 0, 0, 0, 0, 0 }, r);
 
         Assert.False(m.damageMobOnlyTest(dmg(1, 2)));
-        Assert.True(m.damageMobOnlyTest(dmg(0, 2.5f)));
+        float[] tested = dmg(0, 2.5f);
+        Assert.True(m.damageMobOnlyTest(tested));
+        Assert.Equal(2.5f, tested[(int) Damage.DamageType.Pierce]);
         Assert.Equal(10f, m.hp);
 
         Assert.False(m.damageMob(dmg(0.5f, 1)));
@@ -128,6 +130,11 @@ public class RuleTests
         Play.Click(Play.Find("QuickSlot5"), 1);
         Play.Click(Play.Find("Ground"));
         Assert.Equal(2, Play.Slot("QuickSlot5").i.stackSize);
+        Play.Click(Play.Find("QuickSlot6"));
+        for (int i = 0; i < 3; i++) Play.Click(Play.Find("QuickSlot5"), 1);
+        Assert.Equal(5, Play.Slot("QuickSlot5").i.stackSize);
+        Assert.Null(Play.A.draggedItem);
+        Assert.DoesNotContain(half, Play.A.qsInv.allItems);
         Play.NoExceptions();
     }
 

@@ -11,7 +11,7 @@ namespace UnityEngine
         /// <summary>
         /// A blank placeholder is one unit square.
         /// </summary>
-        public Bounds bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
+        public Bounds bounds { get; } = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
     }
 
     public class Texture2D : Object { }
@@ -65,9 +65,15 @@ namespace UnityEngine
         public int sortingOrder;
         public SpriteMaskInteraction maskInteraction;
 
+        Bounds? customBounds;
+
+        /// <summary>
+        /// The sprite's box at the transform, unless custom world bounds were set.
+        /// </summary>
         public Bounds bounds
         {
-            get { return new Bounds(transform.position, sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale)); }
+            get { return customBounds ?? new Bounds(transform.position, sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale)); }
+            set { customBounds = value; }
         }
     }
 
