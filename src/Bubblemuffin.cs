@@ -14,10 +14,10 @@ public class Bubblemuffin : Plant {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(Bubblemuffin.prefabPath));
-            linkedObject = form;
-            form.GetComponent<Bubblemuffin>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(Bubblemuffin.prefabPath));
+            linkedObject = go;
+            go.GetComponent<Bubblemuffin>().linkedForm = this;
+            return go;
 
         }
     }

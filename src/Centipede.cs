@@ -17,10 +17,10 @@ public class Centipede : Monster {
         /// The new instance and this form point at each other.
         /// </summary>
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(Centipede.prefabPath));
-            linkedObject = form;
-            form.GetComponent<Centipede>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(Centipede.prefabPath));
+            linkedObject = go;
+            go.GetComponent<Centipede>().linkedForm = this;
+            return go;
 
         }
     }

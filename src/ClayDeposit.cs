@@ -16,11 +16,11 @@ public class ClayDeposit : HarvastableRock
 
         public override GameObject castForm()
         {
-            GameObject proj = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
-            linkedObject = proj;
-            proj.GetComponent<ClayDeposit>().linkedForm = this;
+            GameObject go = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
+            go.GetComponent<ClayDeposit>().linkedForm = this;
 
-            return proj;
+            return go;
         }
     }
     

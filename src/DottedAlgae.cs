@@ -14,10 +14,10 @@ public class DottedAlgae : Plant {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(DottedAlgae.prefabPath));
-            linkedObject = form;
-            form.GetComponent<DottedAlgae>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(DottedAlgae.prefabPath));
+            linkedObject = go;
+            go.GetComponent<DottedAlgae>().linkedForm = this;
+            return go;
 
         }
     }

@@ -16,11 +16,11 @@ public class GraniteDeposit : HarvastableRock
 
         public override GameObject castForm()
         {
-            GameObject proj = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
-            linkedObject = proj;
-            proj.GetComponent<GraniteDeposit>().linkedForm = this;
+            GameObject go = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
+            go.GetComponent<GraniteDeposit>().linkedForm = this;
 
-            return proj;
+            return go;
         }
     }
 

@@ -14,10 +14,10 @@ public class Laminar : Plant {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(Laminar.prefabPath));
-            linkedObject = form;
-            form.GetComponent<Laminar>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(Laminar.prefabPath));
+            linkedObject = go;
+            go.GetComponent<Laminar>().linkedForm = this;
+            return go;
 
         }
     }

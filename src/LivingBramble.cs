@@ -20,10 +20,10 @@ public class LivingBramble : Plant {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(LivingBramble.prefabPath));
-            linkedObject = form;
-            form.GetComponent<LivingBramble>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(LivingBramble.prefabPath));
+            linkedObject = go;
+            go.GetComponent<LivingBramble>().linkedForm = this;
+            return go;
 
         }
     }

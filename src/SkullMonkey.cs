@@ -17,10 +17,10 @@ public class SkullMonkey : Monster {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(SkullMonkey.prefabPath));
-            linkedObject = form;
-            form.GetComponent<SkullMonkey>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(SkullMonkey.prefabPath));
+            linkedObject = go;
+            go.GetComponent<SkullMonkey>().linkedForm = this;
+            return go;
 
         }
     }

@@ -20,12 +20,12 @@ public class Snakeweed : Plant
 
         public override GameObject castForm()
         {
-            GameObject proj = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
-            linkedObject = proj;
+            GameObject go = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
             // The prefab must carry a Snakeweed component, or this line throws.
-            proj.GetComponent<Snakeweed>().linkedForm = this;
+            go.GetComponent<Snakeweed>().linkedForm = this;
 
-            return proj;
+            return go;
         }
     }
 

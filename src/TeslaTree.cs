@@ -13,11 +13,11 @@ public class TeslaTree : Tree
 
         public override GameObject castForm()
         {
-            GameObject proj = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
-            linkedObject = proj;
-            proj.GetComponent<TeslaTree>().linkedForm = this;
+            GameObject go = Object.Instantiate(Resources.Load<GameObject>(prefabPath));
+            linkedObject = go;
+            go.GetComponent<TeslaTree>().linkedForm = this;
 
-            return proj;
+            return go;
         }
     }
     public override void spawnWood()

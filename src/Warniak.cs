@@ -18,10 +18,10 @@ public class Warniak : Monster {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(Warniak.prefabPath));
-            linkedObject = form;
-            form.GetComponent<Warniak>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(Warniak.prefabPath));
+            linkedObject = go;
+            go.GetComponent<Warniak>().linkedForm = this;
+            return go;
 
         }
     }

@@ -18,10 +18,10 @@ public class WarniakSwarm : Monster {
         }
 
         public override GameObject castForm() {
-            GameObject form = Instantiate(Resources.Load<GameObject>(WarniakSwarm.prefabPath));
-            linkedObject = form;
-            form.GetComponent<WarniakSwarm>().linkedForm = this;
-            return form;
+            GameObject go = Instantiate(Resources.Load<GameObject>(WarniakSwarm.prefabPath));
+            linkedObject = go;
+            go.GetComponent<WarniakSwarm>().linkedForm = this;
+            return go;
 
         }
     }
