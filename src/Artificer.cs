@@ -204,7 +204,7 @@ public class Artificer : Mob
 
         // Only the sign of each axis counts, so analog tilt does not change speed. Normalizing
         // keeps diagonals as fast as straight moves.
-        Vector3 tv = new Vector3(MathHelp.Sign(h), 0f, MathHelp.Sign(v)).normalized * MathHelp.TwoSquared * this.movementSpeed;
+        Vector3 tv = new Vector3(MathHelp.Sign(h), 0f, MathHelp.Sign(v)).normalized * MathHelp.SquareRootOfTwo * this.movementSpeed;
 
         a.SetFloat("MoveSpeed", tv.magnitude);
 

@@ -17,7 +17,7 @@ public class Map : MonoBehaviour {
     public MapCoord lastAreaCoordinates;
     public Artificer a;
 
-    private float squaredTwo;
+    private float squareRootOfTwo;
 
 
 
@@ -33,7 +33,7 @@ public class Map : MonoBehaviour {
 
         activeAreas = new List<Area>();
 
-        squaredTwo = Mathf.Sqrt(2);
+        squareRootOfTwo = Mathf.Sqrt(2);
         
         randomSeed = 321;
         areaGenerationRandomNumber = Random.value;
@@ -107,38 +107,38 @@ public class Map : MonoBehaviour {
     {
 
         List<MapCoord> neighborhood = MapCoord.generateNeighborhood(newCoordinates, activationDistance);
-        foreach(MapCoord button in neighborhood)
+        foreach(MapCoord mc in neighborhood)
         {
             // Missing or null entries are both filled with a new area before activation.
-            if (areas.ContainsKey(button.generateKey()))
+            if (areas.ContainsKey(mc.generateKey()))
             {
-                if (areas[button.generateKey()] != null)
+                if (areas[mc.generateKey()] != null)
                 {
-                    areas[button.generateKey()].activateArea();
-                    if (!activeAreas.Contains(areas[button.generateKey()]))
+                    areas[mc.generateKey()].activateArea();
+                    if (!activeAreas.Contains(areas[mc.generateKey()]))
                     {
-                        activeAreas.Add(areas[button.generateKey()]);
+                        activeAreas.Add(areas[mc.generateKey()]);
 
                     }
                 }
                 else
                 {
-                    areas[button.generateKey()] = createNewArea(button);
-                    areas[button.generateKey()].activateArea();
-                    if (!activeAreas.Contains(areas[button.generateKey()]))
+                    areas[mc.generateKey()] = createNewArea(mc);
+                    areas[mc.generateKey()].activateArea();
+                    if (!activeAreas.Contains(areas[mc.generateKey()]))
                     {
-                        activeAreas.Add(areas[button.generateKey()]);
+                        activeAreas.Add(areas[mc.generateKey()]);
                     }
                 }
 
             }
             else
             {
-                areas[button.generateKey()] = createNewArea(button);
-                areas[button.generateKey()].activateArea();
-                if (!activeAreas.Contains(areas[button.generateKey()]))
+                areas[mc.generateKey()] = createNewArea(mc);
+                areas[mc.generateKey()].activateArea();
+                if (!activeAreas.Contains(areas[mc.generateKey()]))
                 {
-                    activeAreas.Add(areas[button.generateKey()]);
+                    activeAreas.Add(areas[mc.generateKey()]);
                 }
             }
         }

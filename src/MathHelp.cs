@@ -4,7 +4,7 @@ public static class MathHelp {
     /// <summary>
     /// The square root of two.
     /// </summary>
-    public static float TwoSquared = Mathf.Sqrt(2);
+    public static float SquareRootOfTwo = Mathf.Sqrt(2);
 
     /// <summary>
     /// Gives -1, 0 or 1; unlike Mathf.Sign, zero stays 0, so no input means no drift.

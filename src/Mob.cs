@@ -190,7 +190,7 @@ public class Mob : Entity {
         transform.Find("Sprite").GetComponent<Animator>().SetFloat("MoveSpeed", movementSpeed);
         // Moves a fixed distance per call, not scaled by frame time, and only in the horizontal
         // plane.
-        transform.position += new Vector3(dir.x, 0, dir.z).normalized * movementSpeed * MathHelp.TwoSquared;
+        transform.position += new Vector3(dir.x, 0, dir.z).normalized * movementSpeed * MathHelp.SquareRootOfTwo;
         return false;
     }
 
