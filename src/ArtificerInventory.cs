@@ -63,30 +63,30 @@ public class ArtificerInventory : Inventory
         {
             for (int j = 0; j < slotYNum; j++)
             {
-                GameObject inv = new GameObject();
+                GameObject slot = new GameObject();
                 // Looked up by name, so a second object called "ArtificerInventoryUI" would
                 // capture these slots.
-                inv.transform.parent = GameObject.Find("ArtificerInventoryUI").transform;
-                inv.name = "Slot" + i.ToString() + j.ToString();
-                inv.transform.localScale = Vector3.one;
-                inv.AddComponent<SpriteRenderer>().sprite = slotSprite;
+                slot.transform.parent = GameObject.Find("ArtificerInventoryUI").transform;
+                slot.name = "Slot" + i.ToString() + j.ToString();
+                slot.transform.localScale = Vector3.one;
+                slot.AddComponent<SpriteRenderer>().sprite = slotSprite;
                 // ctr counts column by column: slot "Slot21" (i=2, j=1) gets number 11 in a 5-row
                 // grid.
-                inv.AddComponent<ItemSlotUI>().number = ctr;
-                inv.GetComponent<ItemSlotUI>().inv = this;
+                slot.AddComponent<ItemSlotUI>().number = ctr;
+                slot.GetComponent<ItemSlotUI>().inv = this;
                 // The collider is sized to the sprite, so slotSprite must load or this throws.
-                inv.AddComponent<BoxCollider>().size = slotSprite.bounds.size;
-                slotList.Add(inv.GetComponent<ItemSlotUI>());
-                inv.GetComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer;
-                inv.transform.localRotation = Quaternion.Euler(0, 0, 0);
-                inv.transform.localPosition = new Vector3(-startingX + i * xOffset, -startingY + j * yOffset, 0);
+                slot.AddComponent<BoxCollider>().size = slotSprite.bounds.size;
+                slotList.Add(slot.GetComponent<ItemSlotUI>());
+                slot.GetComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer;
+                slot.transform.localRotation = Quaternion.Euler(0, 0, 0);
+                slot.transform.localPosition = new Vector3(-startingX + i * xOffset, -startingY + j * yOffset, 0);
                 ctr++;
 
                 // Empty child that later shows the stored item, drawn one layer above the slot
                 // frame.
                 GameObject itemSprite = new GameObject();
                 itemSprite.name = "ItemSprite";
-                itemSprite.transform.parent = inv.transform;
+                itemSprite.transform.parent = slot.transform;
                 itemSprite.AddComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer + 1;
                 itemSprite.transform.localPosition = Vector3.zero;
                 itemSprite.transform.localRotation = Quaternion.Euler(0, 0, 0);

@@ -104,15 +104,15 @@ public class Item : Entity {
     /// merged away, this object is destroyed.
     /// </summary>
     bool putStackingItemsInInventory(Inventory inv) {
-        ItemSlotUI abstractSlot = inv.firstEmptyOrStackSlot(this);
-        if (abstractSlot == null) {
+        ItemSlotUI targetSlot = inv.firstEmptyOrStackSlot(this);
+        if (targetSlot == null) {
             return false;
-        } else if (abstractSlot.i != null) { //if we found a stack of similar items
+        } else if (targetSlot.i != null) { //if we found a stack of similar items
             // Example: 3 incoming onto a 5-of-10 stack gives 8, and this object is destroyed.
-            if (abstractSlot.i.stackSize + stackSize <= abstractSlot.i.maxStackSize) { //fill up the stack, items gone
-                abstractSlot.i.stackSize += stackSize;
+            if (targetSlot.i.stackSize + stackSize <= targetSlot.i.maxStackSize) { //fill up the stack, items gone
+                targetSlot.i.stackSize += stackSize;
                 stackSize = 0;
-                abstractSlot.updateStackSizeText();
+                targetSlot.updateStackSizeText();
 
                 disableItem();
                 Destroy(gameObject);
@@ -121,9 +121,9 @@ public class Item : Entity {
             } else { //added items into stack, but the situiation is not final
                 // Example: 7 incoming onto a 5-of-10 stack fills it to 10, leaves 2, and returns
                 // true to find the next slot.
-                stackSize -= (abstractSlot.i.maxStackSize - abstractSlot.i.stackSize);
-                abstractSlot.i.stackSize = abstractSlot.i.maxStackSize;
-                abstractSlot.updateStackSizeText();
+                stackSize -= (targetSlot.i.maxStackSize - targetSlot.i.stackSize);
+                targetSlot.i.stackSize = targetSlot.i.maxStackSize;
+                targetSlot.updateStackSizeText();
 
                 if (stackSize > 0) {
                     return true; //repeat the process with the next stack/empty slot
@@ -137,11 +137,11 @@ public class Item : Entity {
         } else { //if received an empty slot
             // The whole remaining stack takes the empty slot as this same object, which is hidden
             // and parented to the inventory.
-            abstractSlot.putItem(this);
+            targetSlot.putItem(this);
             disableItem();
             insideInventory = inv;
             transform.parent = inv.transform;
-            abstractSlot.updateStackSizeText();
+            targetSlot.updateStackSizeText();
             return false;//done
         }
     }

@@ -37,8 +37,8 @@ public class MainLoop : MonoBehaviour {
         {
             for(int iter2 = 0; iter2 < 80; iter2++)
             {
-                GameObject went = Instantiate(go);
-                went.transform.position = new Vector3(iter * 1, -0.09f, iter2*1);
+                GameObject instance = Instantiate(go);
+                instance.transform.position = new Vector3(iter * 1, -0.09f, iter2*1);
             }
         }
     }
@@ -53,22 +53,22 @@ public class MainLoop : MonoBehaviour {
     /// </summary>
     public void testWorldGeneration()
     {
-        GameObject SnakeWeed = Resources.Load<GameObject>("Prefabs/Plants/SnakeWeed");
-        GameObject TeslaTree = Resources.Load<GameObject>("Prefabs/Trees/TeslaTree");
-        GameObject DottedAlgae = Resources.Load<GameObject>("Prefabs/Plants/DottedAlgae");
-        GameObject Laminar = Resources.Load<GameObject>("Prefabs/Plants/Laminar");
-        GameObject BubbleMuffin = Resources.Load<GameObject>("Prefabs/Plants/BubbleMuffin");
+        GameObject snakeWeed = Resources.Load<GameObject>("Prefabs/Plants/SnakeWeed");
+        GameObject teslaTree = Resources.Load<GameObject>("Prefabs/Trees/TeslaTree");
+        GameObject dottedAlgae = Resources.Load<GameObject>("Prefabs/Plants/DottedAlgae");
+        GameObject laminar = Resources.Load<GameObject>("Prefabs/Plants/Laminar");
+        GameObject bubbleMuffin = Resources.Load<GameObject>("Prefabs/Plants/BubbleMuffin");
         for (int iter = 0; iter < 120; iter++)
         {
-            GameObject go = Instantiate(SnakeWeed);
+            GameObject go = Instantiate(snakeWeed);
             go.transform.position = new Vector3(Random.Range(-40f, 40f), 0, Random.Range(-20f, 20f));
-            GameObject go2 = Instantiate(TeslaTree);
+            GameObject go2 = Instantiate(teslaTree);
             go2.transform.position = new Vector3(Random.Range(-40f, 40f), 0, Random.Range(-20f, 20f));
-            GameObject go3 = Instantiate(DottedAlgae);
+            GameObject go3 = Instantiate(dottedAlgae);
             go3.transform.position = new Vector3(Random.Range(-40f, 40f), 0, Random.Range(-20f, 20f));
-            GameObject go4 = Instantiate(Laminar);
+            GameObject go4 = Instantiate(laminar);
             go4.transform.position = new Vector3(Random.Range(-40f, 40f), 0, Random.Range(-20f, 20f));
-            GameObject go5 = Instantiate(BubbleMuffin);
+            GameObject go5 = Instantiate(bubbleMuffin);
             go5.transform.position = new Vector3(Random.Range(-40f, 40f), 0, Random.Range(-20f, 20f));
         }
     }

@@ -56,42 +56,42 @@ public class ResearchItem
     {
         if ( unlocked )
         {
-            GameObject a = new GameObject();
-            a.AddComponent<SpriteRenderer>().sprite = researchIcon;
+            GameObject icon = new GameObject();
+            icon.AddComponent<SpriteRenderer>().sprite = researchIcon;
             // The icon draws above bookmarks and background. Its link lines draw one order below
             // it.
-            a.GetComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer + 103;
-            a.transform.SetParent(GameObject.Find("ResearchIcons").transform);
-            a.AddComponent<BoxCollider>();
-            Vector3 v = a.GetComponent<BoxCollider>().size;
+            icon.GetComponent<SpriteRenderer>().sortingOrder = DisplayLayers.interfaceLayer + 103;
+            icon.transform.SetParent(GameObject.Find("ResearchIcons").transform);
+            icon.AddComponent<BoxCollider>();
+            Vector3 v = icon.GetComponent<BoxCollider>().size;
             // A collider depth of 2 lets mouse rays hit the flat icon.
             v.z = 2f;
-            a.GetComponent<BoxCollider>().size = v;
-            a.AddComponent<ResearchIcon>().r = this;
+            icon.GetComponent<BoxCollider>().size = v;
+            icon.AddComponent<ResearchIcon>().r = this;
             if (complete)
             {
-                a.GetComponent<SpriteRenderer>().color = Color.white;
+                icon.GetComponent<SpriteRenderer>().color = Color.white;
             }
             else
             {
-                a.GetComponent<SpriteRenderer>().color = Color.grey;
+                icon.GetComponent<SpriteRenderer>().color = Color.grey;
             }
-            UnityHelper.zeroTransform(a.transform);
-            a.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
+            UnityHelper.zeroTransform(icon.transform);
+            icon.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
             foreach (string req in requirements)
             {
                 // Each requirement must be in this item's own category, or this lookup throws.
-                ResearchItem rval = rc.researchItems[req];
+                ResearchItem required = rc.researchItems[req];
                 GameObject obj = new GameObject();
                 obj.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/UI/Research/researchline");
-                obj.transform.SetParent(a.transform);
+                obj.transform.SetParent(icon.transform);
                 UnityHelper.zeroTransform(obj.transform);
                 // The line is a child of the icon, so it is centred halfway toward the
                 // requirement. From HeatTreatment (200,100) to an item at zero, this gives
                 // (-100,-50).
-                obj.transform.localPosition = (rval.position - position) / 2;
-                obj.GetComponent<SpriteRenderer>().sortingOrder = a.GetComponent<SpriteRenderer>().sortingOrder - 1;
-                Vector3 difference = position - rval.position;
+                obj.transform.localPosition = (required.position - position) / 2;
+                obj.GetComponent<SpriteRenderer>().sortingOrder = icon.GetComponent<SpriteRenderer>().sortingOrder - 1;
+                Vector3 difference = position - required.position;
                 // This is the 2D distance. For (200,100) it is about 223.6, and the sprite is
                 // stretched to that width with a thickness of 2.
                 float length = Mathf.Sqrt(Mathf.Pow(difference.x, 2) + Mathf.Pow(difference.y, 2));
@@ -99,18 +99,18 @@ public class ResearchItem
                 // Asin gives -90 to 90 degrees, for example asin(100/223.6) ≈ 26.6. The sign of
                 // the x difference flips it for items on the left, so SnakeweedBending gets -26.6.
                 float angle = Mathf.Asin((difference.y) / (length)) * Mathf.Rad2Deg;
-                angle *= Mathf.Sign(position.x - rval.position.x);
+                angle *= Mathf.Sign(position.x - required.position.x);
                 obj.transform.localRotation = Quaternion.Euler(0, 0, angle);
                 obj.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
             }
 
             // Added after zeroTransform, so the position is an offset from the ResearchIcons
             // parent.
-            a.transform.localPosition += position;
+            icon.transform.localPosition += position;
             // The name must equal researchName, because moveIcons uses it as the lookup key.
-            a.name = researchName;
+            icon.name = researchName;
             
-            return a;
+            return icon;
         }
         return null;
     }
