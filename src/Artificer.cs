@@ -283,7 +283,7 @@ public class Artificer : Mob
 
         if (Input.GetKeyDown(KeyCode.Z))
         {
-            this.TestFunction();
+            this.playAttackAnimation();
         }
 
         if (Input.GetKey(KeyCode.X))
@@ -311,7 +311,7 @@ public class Artificer : Mob
 
     Sprite lastSprite;
 
-    private void TestFunction()
+    private void playAttackAnimation()
     {
         transform.Find("Sprite").GetComponent<Animator>().SetTrigger("Attack");
     }
@@ -326,13 +326,13 @@ public class Artificer : Mob
 
         List<Sprite> sprites = new List<Sprite>();
 
-        sprites.Add((Sprite)Resources.Load<Sprite>("Sprites/Devices/oven"));
-        sprites.Add((Sprite)Resources.Load<Sprite>("Sprites/Devices/Forge"));
-        sprites.Add((Sprite)Resources.Load<Sprite>("Sprites/Devices/Lab"));
+        sprites.Add(Resources.Load<Sprite>("Sprites/Devices/oven"));
+        sprites.Add(Resources.Load<Sprite>("Sprites/Devices/Forge"));
+        sprites.Add(Resources.Load<Sprite>("Sprites/Devices/Lab"));
 
         for (int i = 1; i <= 10; i++)
         {
-            sprites.Add((Sprite)Resources.Load<Sprite>("Sprites/Trailer/devices/machine" + i.ToString()));
+            sprites.Add(Resources.Load<Sprite>("Sprites/Trailer/devices/machine" + i.ToString()));
 
         }
 
@@ -390,7 +390,7 @@ public class Artificer : Mob
     public List<Item> getAllItems()
     {
         List<Item> actorItems = new List<Item>();
-        addItemsFromBackapack(actorItems);
+        addItemsFromBackpack(actorItems);
         addItemsFromQuickSlot(actorItems);
         addWornItems(actorItems);
         return actorItems;
@@ -436,7 +436,7 @@ public class Artificer : Mob
         returnList.AddRange(qsInv.allItems);
     }
 
-    private void addItemsFromBackapack(List<Item> returnList)
+    private void addItemsFromBackpack(List<Item> returnList)
     {
 
         returnList.AddRange(bpInv.allItems);

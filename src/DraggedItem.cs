@@ -41,7 +41,6 @@ public class DraggedItem : MonoBehaviour {
         i.transform.position = MainLoop.a.transform.position + new Vector3(0, 2, -1);
         i.enableItem();
         i.insideInventory = null;
-        i = null;
         MainLoop.a.draggedItem = null;
     }
 }

@@ -39,8 +39,7 @@ public class QuickSlots : Inventory
     {
         keyCodes = new List<KeyCode>();
 
-        // 48..57 are the KeyCode values of Alpha0..Alpha9.
-        for (int i = 48; i <= 57; i++)
+        for (int i = (int)KeyCode.Alpha0; i <= (int)KeyCode.Alpha9; i++)
         {
             keyCodes.Add((KeyCode)i);
         }
@@ -171,12 +170,12 @@ public class QuickSlots : Inventory
     {
         if (Input.anyKeyDown)
         {
-            foreach (KeyCode item in keyCodes)
+            foreach (KeyCode key in keyCodes)
             {
-                if (Input.GetKeyDown(item))
+                if (Input.GetKeyDown(key))
                 {
                     // Key 1 selects slot 0 and key 0 selects slot 9, matching keyboard layout.
-                    int result = (int)item - 48;
+                    int result = key - KeyCode.Alpha0;
                     if (result == 0) result = 9;
                     else result -= 1;
                     setActiveSlot(result);

@@ -13,8 +13,6 @@ public class WoodenAxeRecipe : Recipe
         
         ingredientNeeded.Add(wb.formId, 1);
         ingredientNeeded.Add(s.formId, 1);
-        wb = null;
-        s = null;
         recipeName = "Improvised Axe";
     }
 

@@ -13,8 +13,6 @@ public class WoodenPickRecipe : Recipe
 
         ingredientNeeded.Add(wb.formId, 3);
         ingredientNeeded.Add(s.formId, 5);
-        wb = null;
-        s = null;
         recipeName = "Improvised Pick";
     }
     public override GameObject getResultObject()
